@@ -1,0 +1,17 @@
+using Avalonia.Markup.Xaml;
+
+namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
+
+/// <summary>
+/// Style collection for the app, loaded from its paired XAML file.
+/// </summary>
+public class StylesAplicativoFertil : Avalonia.Styling.Styles
+{
+    /// <summary>
+    /// The service provider is optional and is passed through to the XAML loader.
+    /// </summary>
+    public StylesAplicativoFertil(IServiceProvider? sp = null)
+    {
+        AvaloniaXamlLoader.Load(sp, this);
+    }
+}
