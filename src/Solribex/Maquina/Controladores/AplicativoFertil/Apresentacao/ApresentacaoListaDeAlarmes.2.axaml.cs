@@ -21,11 +21,6 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
 public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacaoListaDeAlarmes, Void, Void>
 {
-    public ApresentacaoListaDeAlarmes()
-    {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// Builds the whole screen in code: deferred resources, row styles, then the control tree, and
     /// finally the name scope. Bindings use names relative to the DataContext, which must be a
@@ -290,9 +285,9 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
         };
         conteudo.Children.Add(tabela);
 
-        // The column widths 335.25 + 275.25 + 275 + 292.25 = 1177.75, plus 3 gaps of Spacing 1,
-        // give 1180.75. That fits the 1184-wide table but does not line up with the 294.5-wide row
-        // cells.
+        // The column widths 335.25 + 200 + 200 + 292.25 = 1027.5, plus 3 gaps of Spacing 1,
+        // give 1030.5, leaving room for the rows' state column. That does not line up with the
+        // 294.5-wide row cells.
         var cabecalhoTabela = new StackPanel
         {
             Orientation = Orientation.Horizontal,
@@ -326,7 +321,7 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
             Height = 64,
             Margin = new Thickness(0),
             Padding = new Thickness(0),
-            Width = 275.25,
+            Width = 200,
             Child = new TextBlock
             {
                 FontSize = 32,
@@ -344,7 +339,7 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
             Height = 64,
             Margin = new Thickness(0),
             Padding = new Thickness(0),
-            Width = 275,
+            Width = 200,
             Child = new TextBlock
             {
                 FontSize = 32,

@@ -1,11 +1,12 @@
 using Avalonia.Markup.Xaml;
+using CompiledAvaloniaXaml;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
 /// <summary>
 /// Style collection for the app, loaded from its paired XAML file.
 /// </summary>
-public class StylesAplicativoFertil : Avalonia.Styling.Styles
+public partial class StylesAplicativoFertil : Avalonia.Styling.Styles
 {
     /// <summary>
     /// The service provider is optional and is passed through to the XAML loader.
@@ -13,5 +14,6 @@ public class StylesAplicativoFertil : Avalonia.Styling.Styles
     public StylesAplicativoFertil(IServiceProvider? sp = null)
     {
         AvaloniaXamlLoader.Load(sp, this);
+        CompiledViewLoader.PopulateStylesIndicadores(this);
     }
 }

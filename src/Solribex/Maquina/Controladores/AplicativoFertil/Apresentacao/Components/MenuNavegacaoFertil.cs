@@ -2,6 +2,7 @@ using System;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
+using Avalonia.Controls.Templates;
 using Avalonia.Interactivity;
 using System.Windows.Input;
 using Solribex.Apresentacao.Avalonia.Buttons;
@@ -13,8 +14,10 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Component
 /// Expandable command menu. Each command is bound from outside, and the expand and collapse
 /// notifications of the templated panel are re-raised as bubbling routed events on this control.
 /// </summary>
-public class MenuNavegacaoFertil : TemplatedControl
+public partial class MenuNavegacaoFertil : TemplatedControl
 {
+	public MenuNavegacaoFertil() => Template = new FuncControlTemplate<MenuNavegacaoFertil>((_, ns) => BuildMenu(ns));
+
 	#region Styled Properties and Event Accessors
 	public static readonly StyledProperty<ICommand> ComandoDoseProperty =
 		AvaloniaProperty.Register<MenuNavegacaoFertil, ICommand>(nameof(ComandoDose));

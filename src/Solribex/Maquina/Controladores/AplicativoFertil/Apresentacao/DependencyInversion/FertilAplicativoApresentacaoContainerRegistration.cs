@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Solribex.Infraestrutura.Dependency;
-using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao;
+// Waits for the work screens (issues 3 and 4), like the lines marked below.
+// using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.DependencyInversion;
 
@@ -25,36 +26,36 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // Transient means every resolve builds a new screen, so no state carries over between
         // visits. Each configuration screen is listed next to its Guia counterpart; add or remove
         // them in pairs to keep that layout.
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinami>();
-        yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinamiGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoIsobus>();
-        yield return CreateTransient<ApresentacaoConfiguracaoIsobusGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional1P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional1PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional2P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional2PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional3P>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicional3PGuia>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinami>();
-        yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinamiGuia>();
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinami>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinamiGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoIsobus>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoIsobusGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional1P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional1PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional2P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional2PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional3P>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional3PGuia>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinami>(); // not built yet
+        // yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinamiGuia>(); // not built yet
 
         // Dose and alarm screens are also transient. Nothing here is shared as a singleton, so
         // shared state must live in injected services.
-        yield return CreateTransient<ApresentacaoDoseTeorica>();
-        yield return CreateTransient<ApresentacaoDoseSensores>();
+        // yield return CreateTransient<ApresentacaoDoseTeorica>(); // not built yet
+        // yield return CreateTransient<ApresentacaoDoseSensores>(); // not built yet
         yield return CreateTransient<ApresentacaoListaDeAlarmes>();
 
         // This is an iterator, so none of these registrations exist until the base constructor
         // enumerates the sequence passed through WithAbstractions.
-        yield return CreateTransient<ApresentacaoMapaDoseTeorica>();
-        yield return CreateTransient<ApresentacaoMapaShape>();
-        yield return CreateTransient<ApresentacaoMapaTrabalho>();
-        yield return CreateTransient<ApresentacaoRelatorioTrabalho>();
+        // yield return CreateTransient<ApresentacaoMapaDoseTeorica>(); // not built yet
+        // yield return CreateTransient<ApresentacaoMapaShape>(); // not built yet
+        // yield return CreateTransient<ApresentacaoMapaTrabalho>(); // not built yet
+        // yield return CreateTransient<ApresentacaoRelatorioTrabalho>(); // not built yet
     }
 }

@@ -1,0 +1,39 @@
+using System.Globalization;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+namespace Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
+
+/// <summary>The fertilizer controller's texts, kept in StringsFertil.resx.</summary>
+public static class StringsFertil
+{
+    public static ResourceManager ResourceManager { get; } =
+        new(typeof(StringsFertil).FullName!, typeof(StringsFertil).Assembly);
+
+    private static string Get([CallerMemberName] string nome = "") =>
+        ResourceManager.GetString(nome, CultureInfo.CurrentUICulture) ?? nome;
+
+    public static string ApresentacaoListaDeAlarmesTitleList => Get();
+    public static string ApresentacaoListaDeAlarmesComboBoxPlaceholder => Get();
+    public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna1 => Get();
+    public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna2 => Get();
+    public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna3 => Get();
+    public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna4 => Get();
+    public static string ApresentacaoListaDeAlarmesSeletorPaginaTitulo1 => Get();
+    public static string ApresentacaoListaDeAlarmesSeletorPaginaTitulo2 => Get();
+    public static string NenhumAlarmeGerado => Get();
+    public static string Voltar => Get();
+    public static string ErroPrioridade => Get();
+    public static string AlarmePrioridade => Get();
+    public static string AlertaPrioridade => Get();
+    public static string AvisoPrioridade => Get();
+    public static string InformacaoPrioridade => Get();
+    public static string ErroDaDoseNormal => Get();
+    public static string LegendaDesvioPadrao => Get();
+    public static string TodosOsTipos => Get();
+    public static string OrdenacaoMaisRecentes => Get();
+    public static string OrdenacaoMaisAntigos => Get();
+    public static string OrdenacaoPrioridade => Get();
+    public static string EstadoAtivo => Get();
+    public static string EstadoInativo => Get();
+}
