@@ -1,0 +1,21 @@
+using Avalonia;
+using Avalonia.Headless;
+using Avalonia.Themes.Fluent;
+using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
+
+[assembly: AvaloniaTestApplication(typeof(FertilAplicativo.Tests.TestApp))]
+
+namespace FertilAplicativo.Tests;
+
+/// <summary>The host's part, headless: the Fluent theme and the module's styles.</summary>
+public sealed class TestApp : Application
+{
+    public static AppBuilder BuildAvaloniaApp() =>
+        AppBuilder.Configure<TestApp>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+
+    public override void Initialize()
+    {
+        Styles.Add(new FluentTheme());
+        Styles.Add(new StylesAplicativoFertil());
+    }
+}
