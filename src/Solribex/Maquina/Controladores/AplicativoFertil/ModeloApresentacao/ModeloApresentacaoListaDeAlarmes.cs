@@ -60,7 +60,6 @@ public sealed class ModeloApresentacaoListaDeAlarmes : ModeloBase
             ordenacao = value ?? Ordenacoes[0];
             Notificar();
             PaginaAtual = 1;
-            Atualizar();
         }
     }
 
@@ -74,7 +73,6 @@ public sealed class ModeloApresentacaoListaDeAlarmes : ModeloBase
             tipo = value ?? TiposDeAlarme[0];
             Notificar();
             PaginaAtual = 1;
-            Atualizar();
         }
     }
 
