@@ -1,6 +1,8 @@
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Styling;
+using Avalonia.Threading;
 using Avalonia.Themes.Fluent;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
@@ -11,6 +13,7 @@ public sealed class App(Host host, Type tela) : Application
 {
     public override void Initialize()
     {
+        RequestedThemeVariant = ThemeVariant.Dark;
         Styles.Add(new FluentTheme());
         Styles.Add(new StylesAplicativoFertil());
     }
@@ -20,6 +23,8 @@ public sealed class App(Host host, Type tela) : Application
         var janela = new Window { Width = 1280, Height = 800, Title = tela.Name };
         host.Janela = janela;
         host.Abrir(tela);
+        // The devices report a new reading every second.
+        DispatcherTimer.Run(() => { host.Dispositivo.Avancar(); return true; }, TimeSpan.FromSeconds(1));
         ((IClassicDesktopStyleApplicationLifetime)ApplicationLifetime!).MainWindow = janela;
         base.OnFrameworkInitializationCompleted();
     }

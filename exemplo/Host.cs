@@ -16,13 +16,36 @@ public sealed class Host(IServiceProvider telas, DispositivoFertil dispositivo) 
 
     public Window? Janela { get; set; }
 
+    public DispositivoFertil Dispositivo => dispositivo;
+
     public void Abrir(Type tela, object? parametro = null)
     {
         var apresentacao = (IApresentacao)telas.GetRequiredService(tela);
         apresentacao.Parametro = parametro;
         apresentacao.Modelo = ActivatorUtilities.CreateInstance(new Servicos(this, dispositivo), apresentacao.TipoModelo);
-        historico.Push((Control)apresentacao);
-        Janela!.Content = historico.Peek();
+        Mostrar((Control)apresentacao);
+    }
+
+    /// <summary>A screen of the module by its class name; any other page is the shell's, which this host names.</summary>
+    public void Abrir(string pagina, object? parametro = null)
+    {
+        if (Telas.FirstOrDefault(t => t.Name == pagina) is { } tela)
+        {
+            Abrir(tela, parametro);
+            return;
+        }
+        var voltar = new Button { Content = "Voltar" };
+        voltar.Click += (_, _) => Voltar();
+        Mostrar(new StackPanel { Margin = new Avalonia.Thickness(40), Spacing = 20, Children = { new TextBlock { Text = $"Página do terminal: {pagina}", FontSize = 32 }, voltar } });
+    }
+
+    /// <summary>The screens that the module registers.</summary>
+    public IEnumerable<Type> Telas { get; init; } = [];
+
+    private void Mostrar(Control tela)
+    {
+        historico.Push(tela);
+        Janela!.Content = tela;
     }
 
     public void Voltar()

@@ -29,6 +29,6 @@ catch (Exception e) when (e is IOException or UnauthorizedAccessException or Sys
     return 1;
 }
 
-var host = new Host(registro.BuildServiceProvider(), dispositivo);
+var host = new Host(registro.BuildServiceProvider(), dispositivo) { Telas = registro.Registrations.Select(r => r.Implementacao) };
 AppBuilder.Configure(() => new App(host, tela)).UsePlatformDetect().StartWithClassicDesktopLifetime([]);
 return 0;

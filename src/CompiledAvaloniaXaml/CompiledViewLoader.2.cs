@@ -34,7 +34,7 @@ namespace CompiledAvaloniaXaml
             /// DataContext, so the paths must exist on the templated parent.
             /// </summary>
             private static Binding DoControle(string caminho, BindingMode modo = BindingMode.Default) =>
-                new Binding(caminho, modo) { RelativeSource = new RelativeSource(RelativeSourceMode.TemplatedParent) };
+                new Binding(caminho) { Mode = modo, RelativeSource = new RelativeSource(RelativeSourceMode.TemplatedParent) };
 
             /// <summary>
             /// Builds the visual tree for one instance of the template; the returned root is the
@@ -121,8 +121,8 @@ namespace CompiledAvaloniaXaml
                 // Speed is shown with one decimal place.
                 velocimetro.SetValue(BarGraphicSpeedometer.VDecimalPlacesProperty, 1);
                 // OneWay: the speedometer only displays and never writes back to the model.
-                velocimetro.Bind(BarGraphicSpeedometer.MaxSpeedProperty, DoControle("ModeloControlador.Velocimetro.VelocidadeMaxima", BindingMode.OneWay));
-                velocimetro.Bind(BarGraphicSpeedometer.SpeedProperty, DoControle("ModeloControlador.Navegacao.Velocidade", BindingMode.OneWay));
+                velocimetro.Bind(BarGraphicSpeedometer.MaxSpeedProperty, DoControle("ModeloControlador.Configuracao.VelocidadeMaxima", BindingMode.OneWay));
+                velocimetro.Bind(BarGraphicSpeedometer.SpeedProperty, DoControle("ModeloControlador.DadosNavegacao.Velocidade", BindingMode.OneWay));
                 cabecalho.Children.Add(velocimetro);
 
                 // Indicadores
@@ -137,25 +137,25 @@ namespace CompiledAvaloniaXaml
                 Grid.SetRow(indicadores, 1);
 
                 indicadores.SetValue(IndicadoresNavegacao.Nome1Property, StringsFertil.Data);
-                var valorData = DoControle("ModeloControlador.Status.UltimoComando.Data", BindingMode.OneWay);
-                // The converter turns the last command's date into display text; the label and
+                var valorData = DoControle("ModeloControlador.StatusControlador.Tarefa.DataInicio", BindingMode.OneWay);
+                // The converter turns the task's start date into display text; the label and
                 // value pairs 1 to 4 must stay in matching order.
                 valorData.Converter = ConvertersFertil.DataConverter;
                 indicadores.Bind(IndicadoresNavegacao.Valor1Property, valorData);
 
                 indicadores.SetValue(IndicadoresNavegacao.Nome2Property, StringsFertil.AreaAplicada);
-                var valorArea = DoControle("ModeloControlador.Estatisticas.AreaAplicada", BindingMode.OneWay);
+                var valorArea = DoControle("ModeloControlador.Indicadores.AreaAplicada", BindingMode.OneWay);
                 // Two decimals with a hectare suffix, so 3.456 is shown as "3.46 ha".
                 valorArea.StringFormat = "{0:F2} ha";
                 indicadores.Bind(IndicadoresNavegacao.Valor2Property, valorArea);
 
                 indicadores.SetValue(IndicadoresNavegacao.Nome3Property, StringsFertil.Trabalhado);
-                var valorRendimento = DoControle("ModeloControlador.Estatisticas.Rendimento", BindingMode.OneWay);
+                var valorRendimento = DoControle("ModeloControlador.Indicadores.Rendimento", BindingMode.OneWay);
                 valorRendimento.StringFormat = "{0:F2} ha/h";
                 indicadores.Bind(IndicadoresNavegacao.Valor3Property, valorRendimento);
 
                 indicadores.SetValue(IndicadoresNavegacao.Nome4Property, StringsFertil.TempoTotal);
-                var valorTempo = DoControle("ModeloControlador.Estatisticas.TempoTotal", BindingMode.OneWay);
+                var valorTempo = DoControle("ModeloControlador.Indicadores.TempoTotal", BindingMode.OneWay);
                 // TempoTotal is in seconds and the converter formats it as hours.
                 valorTempo.Converter = ConvertersFertil.SecondToHourToStringConverter;
                 indicadores.Bind(IndicadoresNavegacao.Valor4Property, valorTempo);
@@ -189,7 +189,7 @@ namespace CompiledAvaloniaXaml
                 botaoCorte.Bind(Button.CommandProperty, DoControle("FertilizacaoBasica.ComandoCorte"));
                 // The checked state comes only from the model's status, so pressing the button
                 // shows no change until the status updates.
-                botaoCorte.Bind(VStatusButton.VIsCheckedProperty, DoControle("ModeloControlador.Status.Corte", BindingMode.OneWay));
+                botaoCorte.Bind(VStatusButton.VIsCheckedProperty, DoControle("ModeloControlador.StatusControlador.CorteAtivo", BindingMode.OneWay));
                 painelDireito.Children.Add(botaoCorte);
 
                 // Starts hidden; it takes up no space in the stack until code reached through its
@@ -200,7 +200,7 @@ namespace CompiledAvaloniaXaml
                     IsVisible = false
                 };
                 nomes?.Register("PART_panelStatus", painelStatus);
-                painelStatus.Bind(InfoControladorStatus.StatusControladorProperty, DoControle("ModeloControlador.Status"));
+                painelStatus.Bind(InfoControladorStatus.StatusControladorProperty, DoControle("ModeloControlador.StatusControlador"));
                 painelDireito.Children.Add(painelStatus);
 
                 // Botão de aplicação
@@ -222,7 +222,7 @@ namespace CompiledAvaloniaXaml
                 // Same 16-pixel radius as the cut and alarm buttons.
                 botaoAplicacao.CornerRadius = new CornerRadius(16);
                 botaoAplicacao.SetValue(VStatusButton.DefaultIconTypeProperty, IconType.Padrao);
-                botaoAplicacao.Bind(VStatusButton.VIsCheckedProperty, DoControle("ModeloControlador.Status.Aplicando", BindingMode.OneWay));
+                botaoAplicacao.Bind(VStatusButton.VIsCheckedProperty, DoControle("ModeloControlador.StatusControlador.AplicacaoAtiva", BindingMode.OneWay));
                 painelAplicacao.Children.Add(botaoAplicacao);
 
                 // Mapa
@@ -333,7 +333,7 @@ namespace CompiledAvaloniaXaml
                 };
                 nomes?.Register("PART_controleSecoes", controleSecoes);
                 Grid.SetRow(controleSecoes, 2);
-                controleSecoes.Bind(ControleSecoes.SecoesProperty, DoControle("ModeloControlador.Status.Secoes"));
+                controleSecoes.Bind(ControleSecoes.SecoesProperty, DoControle("ModeloControlador.StatusControlador.Secoes"));
                 controleSecoes.Bind(ControleSecoes.CommandProperty, DoControle("FertilizacaoBasica.ComandoSecao"));
                 // A binding with a constant string source rather than a plain value, so the
                 // property gets "7" as a string and any conversion to a count depends on the

@@ -1,19 +1,47 @@
+using System.Windows.Input;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
 using Avalonia.Controls.Templates;
+using Avalonia.Data.Core;
+using Avalonia.LogicalTree;
+using Avalonia.Markup.Xaml;
+using Avalonia.Markup.Xaml.Templates;
+using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Styling;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Components;
+using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 
 namespace CompiledAvaloniaXaml
 {
     public partial class CompiledViewLoader
     {
-        /// <summary>The service context the builders use for their root and name scope.</summary>
-        private static XamlIlContext.Context<Styles> CreateContext(IServiceProvider serviceProvider) =>
-            new(serviceProvider, [], "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/");
+        private const string BaseUri = "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/";
 
-        /// <summary>Gives IndicadoresNavegacaoFertil the template that BuildLayout builds.</summary>
-        public static void PopulateStylesIndicadores(Styles styles) =>
+        /// <summary>
+        /// The service context the builders use for their root and name scope; a template passes
+        /// its own name scope so that each instance registers its parts there.
+        /// </summary>
+        private static XamlIlContext.Context<Styles> CreateContext(IServiceProvider? serviceProvider, INameScope? nameScope = null)
+        {
+            var context = new XamlIlContext.Context<Styles>(serviceProvider, [], BaseUri);
+            context.AvaloniaNameScope = nameScope ?? context.AvaloniaNameScope;
+            return context;
+        }
+
+        /// <summary>
+        /// Adds the code-built styles and templates of the panels to the app's styles, which also
+        /// give their templates the resources they look up.
+        /// </summary>
+        public static void PopulateStylesAplicativoFertil(IServiceProvider? serviceProvider, Styles styles)
+        {
+            var context = CreateContext(serviceProvider);
+            context.RootObject = context.IntermediateRoot = styles;
+            context.PushParent(styles);
+            PopulateStyles3(context, styles);
+            PopulateStyles4(context, styles);
+            PopulateStyles5(context, styles);
             styles.Add(new Style(x => x.OfType<IndicadoresNavegacaoFertil>())
             {
                 Setters =
@@ -22,5 +50,76 @@ namespace CompiledAvaloniaXaml
                         new FuncControlTemplate((_, _) => (Control)IndicatorsLayoutBuilder.BuildLayout(null!))),
                 },
             });
+        }
+
+        /// <summary>The template of Fertil3PSemGuia, from its source Fertil3PSemGuia.axaml.</summary>
+        private static class XamlClosure_19
+        {
+            public static object BuildView(IServiceProvider serviceProvider)
+            {
+                var estilos = (Styles)AvaloniaXamlLoader.Load(new Uri(BaseUri + "Fertil3PSemGuia.axaml"));
+                var template = (ControlTemplate)((Setter)((Style)estilos[0]).Setters[0]).Value!;
+                var arvore = template.Build(null!)!.Result;
+                var nomes = (INameScope)serviceProvider.GetService(typeof(INameScope))!;
+                foreach (var parte in arvore.GetSelfAndLogicalDescendants().OfType<StyledElement>().Where(e => e.Name is not null))
+                    nomes.Register(parte.Name!, parte);
+                return arvore;
+            }
+        }
+
+        private static class am
+        {
+            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
+        }
+
+        internal partial class XmlNamespaceInfoProvider
+        {
+            static XmlNamespaceInfoProvider() => Singleton = new XmlNamespaceInfoProvider();
+
+            public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces =>
+                _xmlNamespaces ??= new Dictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>>();
+        }
+
+        /// <summary>The steps of the compiled binding paths of the Fertil1P tree.</summary>
+        private static class XamlIlHelpers
+        {
+            private static ClrPropertyInfo Info<TDono, TValor>(string nome, Func<TDono, TValor> ler) =>
+                new(nome, o => ler((TDono)o), null, typeof(TValor));
+
+            private static ClrPropertyInfo Comando(string nome, Func<ComandosFertilizacaoBasica, ICommand> ler) => Info(nome, ler);
+
+            public static IPropertyInfo DoseCommandInfo() => Comando("ComandoDose", c => c.ComandoDose);
+            public static IPropertyInfo AlarmCommandInfo() => Comando("ComandoAlarme", c => c.ComandoAlarme);
+            public static IPropertyInfo TankCommandInfo() => Comando("ComandoTanque", c => c.ComandoTanque);
+            public static IPropertyInfo CalibrationCommandInfo() => Comando("ComandoCalibracao", c => c.ComandoCalibracao);
+            public static IPropertyInfo SimulationCommandInfo() => Comando("ComandoSimulacao", c => c.ComandoSimulacao);
+            public static IPropertyInfo BackCommandInfo() => Comando("ComandoVoltar", c => c.ComandoVoltar);
+            public static IPropertyInfo CutCommandInfo() => Comando("ComandoCorte", c => c.ComandoCorte);
+            public static IPropertyInfo StatusButtonCommandInfo() => Comando("ComandoAplicacao", c => c.ComandoAplicacao);
+            public static IPropertyInfo SectionsCommandInfo() => Comando("ComandoSecao", c => c.ComandoSecao);
+
+            public static IPropertyInfo MaxSpeedOwnerInfo() => Info("Configuracao", (ModeloControladorFertil m) => m.Configuracao);
+            public static IPropertyInfo MaxSpeedInfo() => Info("VelocidadeMaxima", (ConfiguracaoFertil c) => c.VelocidadeMaxima);
+            public static IPropertyInfo SpeedOwnerInfo() => Info("DadosNavegacao", (ModeloControladorFertil m) => m.DadosNavegacao);
+            public static IPropertyInfo TimeOwnerInfo() => Info("Indicadores", (ModeloControladorFertil m) => m.Indicadores);
+
+            /// <summary>The value of a speed (DadosNavegacao) or of a time (Indicadores).</summary>
+            public static IPropertyInfo ValueInfo() => Info("Valor", (object o) => o switch
+            {
+                DadosNavegacaoFertil dados => dados.Velocidade,
+                IndicadoresFertil indicadores => indicadores.TempoTotal,
+                _ => (float?)null,
+            });
+
+            public static IPropertyInfo ControllerStatusInfo() => Info("StatusControlador", (ModeloControladorFertil m) => m.StatusControlador);
+            public static IPropertyInfo TaskInfo() => Info("Tarefa", (StatusControladorFertil s) => s.Tarefa);
+            public static IPropertyInfo StartDateInfo() => Info("DataInicio", (TarefaFertil t) => t.DataInicio);
+            public static IPropertyInfo CutActiveInfo() => Info("CorteAtivo", (StatusControladorFertil s) => s.CorteAtivo);
+            public static IPropertyInfo StatusButtonActiveInfo() => Info("AplicacaoAtiva", (StatusControladorFertil s) => s.AplicacaoAtiva);
+            public static IPropertyInfo SectionsInfo() => Info("Secoes", (StatusControladorFertil s) => s.Secoes);
+            public static IPropertyInfo WorkStatsInfo() => TimeOwnerInfo();
+            public static IPropertyInfo AppliedAreaInfo() => Info("AreaAplicada", (IndicadoresFertil i) => i.AreaAplicada);
+            public static IPropertyInfo WorkRateInfo() => Info("Rendimento", (IndicadoresFertil i) => i.Rendimento);
+        }
     }
 }

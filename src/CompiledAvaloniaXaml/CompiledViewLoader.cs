@@ -50,7 +50,7 @@ namespace CompiledAvaloniaXaml
             // Only controls of exactly this view type receive the template.
             Style viewStyle = new Style(selector => selector.OfType<Fertil2PSemGuia>());
             viewStyle.Setters.Add(new Setter(TemplatedControl.TemplateProperty,
-                new FuncControlTemplate((templatedParent, nameScope) => (Control)ControlTemplateBuilder.Build_1(serviceProvider))));
+                new FuncControlTemplate((templatedParent, nameScope) => (Control)ControlTemplateBuilder.BuildTemplate(CreateContext(serviceProvider, nameScope)))));
             styles.Add(viewStyle);
         }
 

@@ -46,7 +46,7 @@ namespace CompiledAvaloniaXaml
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
                     Background = new ImmutableSolidColorBrush(0xFF040404),
-                    RowDefinitions = new RowDefinitions("110,70,600")
+                    RowDefinitions = new RowDefinitions("110,70,620")
                 };
                 viewbox.Child = root;
 
@@ -113,11 +113,11 @@ namespace CompiledAvaloniaXaml
                 // The labels are fixed local values taken from the string resources. Only the
                 // values are bound.
                 indicadores.SetValue(IndicadoresNavegacao.Nome1Property, StringsFertil.Data, BindingPriority.LocalValue);
-                var velocidadeBinding = FromTemplatedParent(BindingMode.OneWay, Fertil1PSemGuia.ModeloControladorProperty, XamlIlHelpers.ControllerStatusInfo(), XamlIlHelpers.StatusSpeedOwnerInfo(), XamlIlHelpers.StatusSpeedInfo());
-                // The controller's speed value is passed through the converter first, so the
-                // indicator gets a plain number rather than the model's unit type.
-                velocidadeBinding.Converter = ConvertersFertil.KilometerPerHourToFloatConverter;
-                indicadores.Bind(IndicadoresNavegacao.Valor1Property, velocidadeBinding);
+                var dataBinding = FromTemplatedParent(BindingMode.OneWay, Fertil1PSemGuia.ModeloControladorProperty, XamlIlHelpers.ControllerStatusInfo(), XamlIlHelpers.TaskInfo(), XamlIlHelpers.StartDateInfo());
+                // The task's start date is passed through the converter, so the indicator gets
+                // display text rather than the model's date type.
+                dataBinding.Converter = ConvertersFertil.DataConverter;
+                indicadores.Bind(IndicadoresNavegacao.Valor1Property, dataBinding);
                 indicadores.SetValue(IndicadoresNavegacao.Nome2Property, StringsFertil.AreaAplicada, BindingPriority.LocalValue);
                 var areaBinding = FromTemplatedParent(BindingMode.OneWay, Fertil1PSemGuia.ModeloControladorProperty, XamlIlHelpers.WorkStatsInfo(), XamlIlHelpers.AppliedAreaInfo());
                 // F2 rounds to two decimals using the current culture, so 12.345 becomes "12.35
@@ -130,9 +130,8 @@ namespace CompiledAvaloniaXaml
                 indicadores.Bind(IndicadoresNavegacao.Valor3Property, rendimentoBinding);
                 indicadores.SetValue(IndicadoresNavegacao.Nome4Property, StringsFertil.TempoTotal, BindingPriority.LocalValue);
                 var tempoBinding = FromTemplatedParent(BindingMode.OneWay, Fertil1PSemGuia.ModeloControladorProperty, XamlIlHelpers.TimeOwnerInfo(), XamlIlHelpers.ValueInfo());
-                // The total time gets the same two-decimal format with no unit suffix. For
-                // example, 3.5 is shown as "3.50".
-                tempoBinding.StringFormat = "{0:F2}";
+                // The total time is in seconds and the converter formats it as hours.
+                tempoBinding.Converter = ConvertersFertil.SecondToHourToStringConverter;
                 indicadores.Bind(IndicadoresNavegacao.Valor4Property, tempoBinding);
                 root.Children.Add(indicadores);
 

@@ -16,13 +16,6 @@ namespace FertilAplicativo.Tests;
 
 public sealed class AlarmesTests
 {
-    private sealed class Navegacao : INavegacao
-    {
-        public int Voltas { get; private set; }
-
-        public void Voltar() => Voltas++;
-    }
-
     private static DispositivoFertil Dispositivo(int quantidade) => new()
     {
         Alarmes = Enumerable.Range(0, quantidade)
@@ -38,7 +31,7 @@ public sealed class AlarmesTests
         using var telas = registro.BuildServiceProvider();
         foreach (var r in registro.Registrations)
         {
-            Assert.IsType(r.Implementacao, telas.GetRequiredService(r.Servico));
+            Assert.Contains(telas.GetServices(r.Servico), s => s!.GetType() == r.Implementacao);
         }
         Assert.IsType<ApresentacaoListaDeAlarmes>(telas.GetRequiredService<UserControl<ModeloApresentacaoListaDeAlarmes>>());
     }

@@ -36,7 +36,9 @@ public static class XamlIlContext
 
         public void PopParent() => parents.RemoveAt(parents.Count - 1);
 
-        public IEnumerable<object> Parents => Enumerable.Reverse(parents);
+        /// <summary>This context's parents, innermost first, then those of the context it is in.</summary>
+        public IEnumerable<object> Parents => Enumerable.Reverse(parents).Concat(
+            (parent?.GetService(typeof(IAvaloniaXamlIlParentStackProvider)) as IAvaloniaXamlIlParentStackProvider)?.Parents ?? []);
 
         object IRootObjectProvider.RootObject => RootObject!;
 

@@ -3,6 +3,9 @@ namespace Solribex.Maquina.Apresentacao;
 
 public interface INavegacao
 {
+    /// <summary>Opens a page by name: a screen of a module, or a page that only the shell holds.</summary>
+    void Abrir(string pagina, object? parametro = null);
+
     /// <summary>Returns to the screen that was shown before this one.</summary>
     void Voltar();
 }

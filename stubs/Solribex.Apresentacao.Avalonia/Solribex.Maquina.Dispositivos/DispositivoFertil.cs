@@ -1,5 +1,6 @@
 // Stand-in for the devices (fertilizer controller and GPS): reads what they would report from a
-// JSON readings file that the user names at the start (format in the README).
+// JSON readings file that the user names at the start (format in the README), steps through its
+// readings and takes the screens' commands, which the next reading reflects.
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using Solribex.Maquina.Mensagens.ModuloControlador.Alarmes.Dados;
@@ -13,10 +14,64 @@ public sealed class DispositivoFertil
         Converters = { new JsonStringEnumConverter() },
     };
 
-    public IReadOnlyList<Alarme> Alarmes { get; init; } = [];
+    public List<Alarme> Alarmes { get; init; } = [];
+
+    public IReadOnlyList<LeituraFertil> Leituras { get; init; } = [new()];
+
+    public bool AplicacaoAtiva { get; set; }
+
+    public bool CorteAtivo { get; set; }
+
+    public List<bool> Secoes { get; init; } = [];
+
+    /// <summary>Target dose of each product, in kg/ha.</summary>
+    public List<float> Doses { get; init; } = [];
+
+    /// <summary>The reading the devices report now.</summary>
+    public LeituraFertil Atual => Leituras[Indice];
+
+    public int Indice { get; private set; }
+
+    /// <summary>Raised after each new reading, commands included.</summary>
+    public event Action? Atualizado;
+
+    /// <summary>Moves on to the next reading; the last one stays.</summary>
+    public void Avancar()
+    {
+        if (Indice < Leituras.Count - 1)
+        {
+            Indice++;
+            Alarmes.AddRange(Atual.Alarmes);
+        }
+        Atualizado?.Invoke();
+    }
+
+    public void AlternarAplicacao() => AplicacaoAtiva = !AplicacaoAtiva;
+
+    public void AlternarCorte() => CorteAtivo = !CorteAtivo;
+
+    public void AlternarSecao(int secao) => Secoes[secao] = !Secoes[secao];
+
+    public void DefinirDose(int produto, float dose) => Doses[produto] = dose;
 
     /// <summary>Reads the file; a missing or malformed file throws with its reason.</summary>
     public static DispositivoFertil Carregar(string caminho) =>
         JsonSerializer.Deserialize<DispositivoFertil>(File.ReadAllText(caminho), Opcoes)
         ?? throw new InvalidDataException($"{caminho}: vazio");
+}
+
+/// <summary>One reading of the devices: speed in km/h, area in ha, rate in ha/h, time in s.</summary>
+public sealed record LeituraFertil(
+    float Velocidade = 0,
+    float VelocidadeMaxima = 0,
+    float AreaAplicada = 0,
+    float Rendimento = 0,
+    float TempoTotal = 0,
+    DateTime Data = default,
+    IReadOnlyList<float>? DosesReais = null,
+    IReadOnlyList<Alarme>? Alarmes = null)
+{
+    public IReadOnlyList<float> DosesReais { get; init; } = DosesReais ?? [];
+
+    public IReadOnlyList<Alarme> Alarmes { get; init; } = Alarmes ?? [];
 }

@@ -7,17 +7,11 @@ using Avalonia.Data;
 using Avalonia.Interactivity;
 using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia.Buttons;
-using Solribex.Framework.Infraestrutura.Dependency;
-using Solribex.Infraestrutura.Dependency.ServicoDependencia;
 using Solribex.Maquina.Apresentacao.Avalonia.Componentes.Navegacao;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Componentes;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
-using Solribex.Maquina.Controladores.ControladorNavegacao.ModeloApresentacao.Cadastro;
-using Solribex.Maquina.Mensagens.Maquina;
 using Solribex.Maquina.Mensagens.ModuloControlador.Alarmes.Dados;
-using Solribex.Maquina.Mensagens.Observador;
-using Solribex.Mapa.Mensagens.Mapas;
 using Solribex.Mapa.Mensagens.Mapas.Dados;
 using Solribex.Validation;
 
@@ -27,7 +21,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
     /// Templated screen for three products without guidance; template parts are looked up by name,
     /// and expanding one panel hides the panels it would cover.
     /// </summary>
-    public class Fertil3PSemGuia:TemplatedControl
+    public partial class Fertil3PSemGuia
     {
         public static readonly StyledProperty<string>  NomeConfiguracaoProperty =
             AvaloniaProperty.Register<Fertil3PSemGuia, string>(nameof(NomeConfiguracao),  defaultValue: "Nome da Configuracao");

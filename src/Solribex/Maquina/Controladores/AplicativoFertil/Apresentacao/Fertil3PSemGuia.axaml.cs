@@ -1,21 +1,12 @@
 using Avalonia;
-using CommandHelpers;
-using Solribex.Apresentacao.Avalonia.Templates;
-using Solribex.Dependency;
-using Solribex.Maquina.Apresentacao;
 using Solribex.Maquina.Apresentacao.Avalonia.Paginas;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.DominioMaquina.Operacoes.Embarcado;
-using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Cadastro;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
-public partial class Fertil3PSemGuia : AbstractPaginaAplicacaoRedes<MenuNavegacaoFertil>
+public partial class Fertil3PSemGuia : AbstractPaginaAplicacaoRedes<ModeloControladorFertil>
 {
-    public static readonly StyledProperty<ModeloControladorFertil3P> ModeloControladorProperty =
-        AvaloniaProperty.Register<Fertil3PSemGuia, ModeloControladorFertil3P>(nameof(ModeloControlador));
-
-    public Fertil3PSemGuia()
+    static Fertil3PSemGuia()
     {
         ModeloControladorProperty.Changed.AddClassHandler<Fertil3PSemGuia>((o, v) => o.OnControladorChanged(v));
     }

@@ -14,6 +14,6 @@ public partial class StylesAplicativoFertil : Avalonia.Styling.Styles
     public StylesAplicativoFertil(IServiceProvider? sp = null)
     {
         AvaloniaXamlLoader.Load(sp, this);
-        CompiledViewLoader.PopulateStylesIndicadores(this);
+        CompiledViewLoader.PopulateStylesAplicativoFertil(sp, this);
     }
 }

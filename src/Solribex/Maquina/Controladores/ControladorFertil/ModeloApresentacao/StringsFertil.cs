@@ -36,4 +36,12 @@ public static class StringsFertil
     public static string OrdenacaoPrioridade => Get();
     public static string EstadoAtivo => Get();
     public static string EstadoInativo => Get();
+    public static string Data => Get();
+    public static string AreaAplicada => Get();
+    public static string Trabalhado => Get();
+    public static string TempoTotal => Get();
+    public static string Dose => Get();
+    public static string Produto => Get();
+    public static string DoseAlvo => Get();
+    public static string DoseReal => Get();
 }

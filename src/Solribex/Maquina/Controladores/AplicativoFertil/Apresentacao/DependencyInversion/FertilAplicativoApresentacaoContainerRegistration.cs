@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Solribex.Infraestrutura.Dependency;
 // Waits for the work screens (issues 3 and 4), like the lines marked below.
-// using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao;
+using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.DependencyInversion;
 
@@ -26,23 +26,23 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // Transient means every resolve builds a new screen, so no state carries over between
         // visits. Each configuration screen is listed next to its Guia counterpart; add or remove
         // them in pairs to keep that layout.
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinami>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinami>();
         // yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinamiGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoIsobus>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoIsobus>();
         // yield return CreateTransient<ApresentacaoConfiguracaoIsobusGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional1P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional1P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoPosicional1PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional2P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional2P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoPosicional2PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional3P>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional3P>();
         // yield return CreateTransient<ApresentacaoConfiguracaoPosicional3PGuia>(); // not built yet
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinami>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinami>();
         // yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinamiGuia>(); // not built yet
 
         // Dose and alarm screens are also transient. Nothing here is shared as a singleton, so

@@ -16,12 +16,9 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao
     using global::Avalonia.Media.Imaging;
     using global::Avalonia.Platform;
     using global::Avalonia.Styling;
-    using global::Mapa.Apresentacao.Mapas;
-    using global::Mapa.Apresentacao.Mapas.Dependencias;
     using global::Solribex.Apresentacao.Avalonia.Preview;
     using global::Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Navegacao;
     using global::Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
-    using System;
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "12.1.1.0")]
@@ -30,16 +27,6 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao
         public ApresentacaoConfiguracaoHidraulico3P()
         {
             this.InitializeComponent();
-        }
-
-        [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "12.1.1.0")]
-        public void InitializeComponent(bool loadXaml = true)
-        {
-            if (loadXaml)
-            {
-                global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
-            }
         }
     }
 }

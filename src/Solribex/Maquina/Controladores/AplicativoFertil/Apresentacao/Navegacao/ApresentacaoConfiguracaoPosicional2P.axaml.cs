@@ -1,4 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
 using Avalonia.Markup.Xaml;
 
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Navegacao;
@@ -10,19 +9,10 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao
 /// Its markup binds no navigation model, unlike the guided one-product screen, and binds a second
 /// product dose.
 /// </summary>
-public class ApresentacaoConfiguracaoPosicional2P : UserControl<ModeloApresentacaoConfiguracaoPosicional2P, Void, Void>
+public partial class ApresentacaoConfiguracaoPosicional2P : UserControl<ModeloApresentacaoConfiguracaoPosicional2P, Void, Void>
 {
     public ApresentacaoConfiguracaoPosicional2P()
     {
         InitializeComponent();
-    }
-
-    [ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-            AvaloniaXamlLoader.Load(this);
-        }
     }
 }
