@@ -22,7 +22,7 @@ public sealed class Host(IServiceProvider telas, DispositivoFertil dispositivo) 
     {
         var apresentacao = (IApresentacao)telas.GetRequiredService(tela);
         apresentacao.Parametro = parametro;
-        apresentacao.Modelo = ActivatorUtilities.CreateInstance(new Servicos(this, dispositivo), apresentacao.TipoModelo);
+        apresentacao.Modelo = ActivatorUtilities.CreateInstance(new Servicos(this, dispositivo), apresentacao.TipoModelo, parametro is null ? [] : [parametro]);
         Mostrar((Control)apresentacao);
     }
 

@@ -3,16 +3,14 @@ using Avalonia.Headless.XUnit;
 using Avalonia.LogicalTree;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
-using Microsoft.Extensions.DependencyInjection;
 using Solribex.Apresentacao.Avalonia.Buttons;
-using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Apresentacao.Avalonia.Componentes.Navegacao;
 using Solribex.Maquina.Apresentacao.Avalonia.Paginas;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Components;
-using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.DependencyInversion;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Componentes;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Dispositivos;
 using Solribex.Maquina.Mensagens.ModuloControlador.Alarmes.Dados;
 using Xunit;
@@ -34,19 +32,11 @@ public sealed class TrabalhoTests
         ],
     };
 
-    /// <summary>Opens a registered screen as the host does, over the given device.</summary>
     private static (Control Tela, ComandosFertilizacaoBasica Modelo) Abrir(string nome, DispositivoFertil dispositivo, Navegacao navegacao)
     {
-        var registro = new FertilAplicativoApresentacaoContainerRegistration();
-        var tipo = registro.Registrations.Select(r => r.Implementacao).First(t => t.Name == nome);
-        var tela = (IApresentacao)registro.BuildServiceProvider().GetRequiredService(tipo);
-        tela.Modelo = Activator.CreateInstance(tela.TipoModelo, dispositivo, navegacao);
-        new Window { Width = 1280, Height = 800, Content = tela }.Show();
-        return ((Control)tela, (ComandosFertilizacaoBasica)tela.Modelo!);
+        var tela = Telas.Abrir(nome, dispositivo, navegacao);
+        return (tela, (ComandosFertilizacaoBasica)tela.DataContext!);
     }
-
-    private static T Parte<T>(Control tela, string nome) where T : Control =>
-        tela.GetVisualDescendants().OfType<T>().Single(c => c.Name == nome);
 
     [AvaloniaTheory]
     [InlineData("ApresentacaoConfiguracaoHidraulico1P")]
@@ -60,7 +50,7 @@ public sealed class TrabalhoTests
         var indicadores = tela.GetVisualDescendants().OfType<IndicadoresNavegacao>().Single();
         Assert.Equal($"{0f:F2} ha", indicadores.Valor2);
 
-        var corte = Parte<VStatusButton>(tela, "PART_botaoCorte");
+        var corte = Telas.Parte<VStatusButton>(tela, "PART_botaoCorte");
         corte.Command!.Execute(null);
         var secao = tela.GetVisualDescendants().OfType<ControleSecoes>().Single().GetVisualDescendants().OfType<Button>().First();
         secao.Command!.Execute(secao.CommandParameter);
@@ -75,7 +65,7 @@ public sealed class TrabalhoTests
         Assert.Equal([false, true, true], modelo.ModeloControlador.StatusControlador.Secoes);
         Assert.Contains(modelo.Alarmes, a => a.Descricao == "Nivel baixo");
 
-        var menu = Parte<MenuNavegacaoFertil>(tela, "PART_botaoSuperior");
+        var menu = Telas.Parte<MenuNavegacaoFertil>(tela, "PART_botaoSuperior");
         menu.ComandoAlarme.Execute(null);
         menu.ComandoTanque.Execute(null);
         menu.ComandoVoltar.Execute(null);
@@ -89,7 +79,7 @@ public sealed class TrabalhoTests
         var dispositivo = Dispositivo();
         var navegacao = new Navegacao();
         var (tela, modelo) = Abrir("ApresentacaoConfiguracaoHidraulico3P", dispositivo, navegacao);
-        var alvos = Parte<InfoDoseFertil3P>(tela, "PART_panelDose").GetLogicalDescendants().OfType<NumericUpDown>().ToList();
+        var alvos = Telas.Parte<InfoDoseFertil3P>(tela, "PART_panelDose").GetLogicalDescendants().OfType<NumericUpDown>().ToList();
         Assert.Equal([150m, 100m, 50m], alvos.Select(a => a.Value));
 
         alvos[1].Value = 120;
@@ -100,7 +90,7 @@ public sealed class TrabalhoTests
         Assert.Equal(60m, alvos[2].Value);
 
         modelo.ComandoDose.Execute(null);
-        Assert.Equal(("ApresentacaoDoseSensores", (object?)modelo.ModeloControlador), navegacao.Abertas.Single());
+        Assert.Equal(("ApresentacaoDoseTeorica", (object?)new IdentidadeTipoControladorFertil(3)), navegacao.Abertas.Single());
     }
 
     [AvaloniaFact]
@@ -108,25 +98,25 @@ public sealed class TrabalhoTests
     {
         var dispositivo = Dispositivo();
         var (tela, _) = Abrir("ApresentacaoConfiguracaoPosicional3P", dispositivo, new Navegacao());
-        var tempo = Parte<InfoTempoFertil>(tela, "PART_panelTempo");
-        var dose = Parte<InfoDoseFertil3P>(tela, "PART_panelDose");
-        Assert.Single(Parte<Panel>(tela, "PART_alarmeModalPopupPage").Children.OfType<AlarmeModalPopupPage>());
-        Assert.Single(Parte<Panel>(tela, "PART_alertMessagePopupPage").Children.OfType<AlertMessagePopupPage>());
+        var tempo = Telas.Parte<InfoTempoFertil>(tela, "PART_panelTempo");
+        var dose = Telas.Parte<InfoDoseFertil3P>(tela, "PART_panelDose");
+        Assert.Single(Telas.Parte<Panel>(tela, "PART_alarmeModalPopupPage").Children.OfType<AlarmeModalPopupPage>());
+        Assert.Single(Telas.Parte<Panel>(tela, "PART_alertMessagePopupPage").Children.OfType<AlertMessagePopupPage>());
 
         tempo.IsExpanded = true;
         Dispatcher.UIThread.RunJobs();
         Assert.False(dose.IsVisible);
-        Assert.False(Parte<VButton>(tela, "PART_panelAlarme").IsVisible);
+        Assert.False(Telas.Parte<VButton>(tela, "PART_panelAlarme").IsVisible);
         tempo.IsExpanded = false;
         Dispatcher.UIThread.RunJobs();
         Assert.True(dose.IsVisible);
 
-        Parte<InfoControladorStatus>(tela, "PART_panelStatus").IsExpanded = true;
+        Telas.Parte<InfoControladorStatus>(tela, "PART_panelStatus").IsExpanded = true;
         Dispatcher.UIThread.RunJobs();
-        Assert.False(Parte<VStatusButton>(tela, "PART_botaoCorte").IsVisible);
-        Parte<ControleMapa>(tela, "PART_cortroleMapa").IsExpanded = true;
+        Assert.False(Telas.Parte<VStatusButton>(tela, "PART_botaoCorte").IsVisible);
+        Telas.Parte<ControleMapa>(tela, "PART_cortroleMapa").IsExpanded = true;
         Dispatcher.UIThread.RunJobs();
-        Assert.False(Parte<ControleSecoes>(tela, "PART_controleSecoes").IsVisible);
+        Assert.False(Telas.Parte<ControleSecoes>(tela, "PART_controleSecoes").IsVisible);
 
         dose.IsVisible = tempo.IsVisible = false;
         dispositivo.Avancar();
@@ -138,7 +128,7 @@ public sealed class TrabalhoTests
     public async Task Menu_closes_itself_ten_seconds_after_it_opens()
     {
         var (tela, _) = Abrir("ApresentacaoConfiguracaoHidraulico2P", Dispositivo(), new Navegacao());
-        var menu = Parte<MenuNavegacaoFertil>(tela, "PART_botaoSuperior");
+        var menu = Telas.Parte<MenuNavegacaoFertil>(tela, "PART_botaoSuperior");
         menu.IsExpanded = true;
         await Task.Delay(TimeSpan.FromSeconds(9));
         Dispatcher.UIThread.RunJobs();

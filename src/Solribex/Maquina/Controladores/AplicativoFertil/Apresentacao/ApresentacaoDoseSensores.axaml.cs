@@ -4,18 +4,20 @@ using Avalonia.Controls;
 using Avalonia.Controls.Shapes;
 using Avalonia.Input;
 using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Avalonia.Markup.Xaml.Templates;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Dto;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
-public partial class ApresentacaoDoseSensores :UserControl<ModeloApresentacaoDoseSensores, ModeloControladorFertil>
+public partial class ApresentacaoDoseSensores :UserControl<ModeloApresentacaoDoseSensores, ModeloControladorFertil, Void>
 {
   public ApresentacaoDoseSensores()
   {
     InitializeComponent();
+    salvarPopUp.DialogContentTemplate = AvaloniaRuntimeXamlLoader.Parse<DataTemplate>(AVALONIA_XAML);
   }
 
  

@@ -44,4 +44,9 @@ public static class StringsFertil
     public static string Produto => Get();
     public static string DoseAlvo => Get();
     public static string DoseReal => Get();
+    public static string Sucesso => Get();
+    public static string ConfigAppSalvas => Get();
+    public static string TituloDoseTeorica => Get();
+    public static string TituloDoseSensores => Get();
+    public static string Salvar => Get();
 }

@@ -47,8 +47,8 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
 
         // Dose and alarm screens are also transient. Nothing here is shared as a singleton, so
         // shared state must live in injected services.
-        // yield return CreateTransient<ApresentacaoDoseTeorica>(); // not built yet
-        // yield return CreateTransient<ApresentacaoDoseSensores>(); // not built yet
+        yield return CreateTransient<ApresentacaoDoseTeorica>();
+        yield return CreateTransient<ApresentacaoDoseSensores>();
         yield return CreateTransient<ApresentacaoListaDeAlarmes>();
 
         // This is an iterator, so none of these registrations exist until the base constructor

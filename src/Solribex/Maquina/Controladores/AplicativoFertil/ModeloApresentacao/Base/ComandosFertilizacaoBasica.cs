@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Solribex.Mapa.Mensagens.Mapas.Dados;
 using Solribex.Maquina.Apresentacao;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 using Solribex.Maquina.Dispositivos;
 using Solribex.Maquina.Mensagens.ModuloControlador.Alarmes.Dados;
@@ -14,7 +15,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Bas
 /// </summary>
 public abstract class ComandosFertilizacaoBasica : ModeloBase
 {
-    protected ComandosFertilizacaoBasica(DispositivoFertil dispositivo, INavegacao navegacao)
+    protected ComandosFertilizacaoBasica(DispositivoFertil dispositivo, INavegacao navegacao, int produtos)
     {
         ModeloControlador = new ModeloControladorFertil(dispositivo);
         Alarmes = new ObservableCollection<Alarme>(dispositivo.Alarmes);
@@ -23,7 +24,7 @@ public abstract class ComandosFertilizacaoBasica : ModeloBase
             foreach (var alarme in dispositivo.Alarmes.Skip(Alarmes.Count).ToList())
                 Alarmes.Add(alarme);
         };
-        ComandoDose = new Comando(() => navegacao.Abrir("ApresentacaoDoseSensores", ModeloControlador));
+        ComandoDose = new Comando(() => navegacao.Abrir("ApresentacaoDoseTeorica", new IdentidadeTipoControladorFertil(produtos)));
         ComandoAlarme = new Comando(() => navegacao.Abrir("ApresentacaoListaDeAlarmes"));
         ComandoTanque = new Comando(() => navegacao.Abrir("Tanque"));
         ComandoCalibracao = new Comando(() => navegacao.Abrir("Calibracao"));

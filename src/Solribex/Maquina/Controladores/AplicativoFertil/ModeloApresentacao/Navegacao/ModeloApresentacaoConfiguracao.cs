@@ -4,31 +4,32 @@ using Solribex.Maquina.Dispositivos;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Navegacao;
 
-// The work screen of each machine configuration; they differ only in the panel that shows them.
+// The work screen of each machine configuration: they differ in the panel that shows them and in
+// the number of products that the controller doses.
 
 public sealed class ModeloApresentacaoConfiguracaoHidraulico1P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 1);
 
 public sealed class ModeloApresentacaoConfiguracaoHidraulico2P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 2);
 
 public sealed class ModeloApresentacaoConfiguracaoHidraulico3P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 3);
 
 public sealed class ModeloApresentacaoConfiguracaoHidraulicoMinami(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 1);
 
 public sealed class ModeloApresentacaoConfiguracaoIsobus(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 3);
 
 public sealed class ModeloApresentacaoConfiguracaoPosicional1P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 1);
 
 public sealed class ModeloApresentacaoConfiguracaoPosicional2P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 2);
 
 public sealed class ModeloApresentacaoConfiguracaoPosicional3P(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 3);
 
 public sealed class ModeloApresentacaoConfiguracaoPosicionalMinami(DispositivoFertil dispositivo, INavegacao navegacao)
-    : ComandosFertilizacaoBasica(dispositivo, navegacao);
+    : ComandosFertilizacaoBasica(dispositivo, navegacao, 1);

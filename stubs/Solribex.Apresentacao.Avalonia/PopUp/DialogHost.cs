@@ -1,0 +1,75 @@
+// Stand-in: the maker's dialog host. Shows its content; OpenDialogCommand lays the dialog, built
+// from DialogContentTemplate with the command's parameter, over it, and CloseDialogCommand (or a
+// tap outside the dialog) takes it away.
+using System.Windows.Input;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Presenters;
+using Avalonia.Controls.Templates;
+using Avalonia.Layout;
+using Avalonia.Media;
+
+namespace Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+
+public class DialogHost : ContentControl
+{
+    public static readonly StyledProperty<IDataTemplate?> DialogContentTemplateProperty =
+        AvaloniaProperty.Register<DialogHost, IDataTemplate?>(nameof(DialogContentTemplate));
+
+    public static readonly StyledProperty<bool> IsOpenProperty =
+        AvaloniaProperty.Register<DialogHost, bool>(nameof(IsOpen));
+
+    public static readonly DirectProperty<DialogHost, ICommand> OpenDialogCommandProperty =
+        AvaloniaProperty.RegisterDirect<DialogHost, ICommand>(nameof(OpenDialogCommand), d => d.OpenDialogCommand);
+
+    public static readonly DirectProperty<DialogHost, ICommand> CloseDialogCommandProperty =
+        AvaloniaProperty.RegisterDirect<DialogHost, ICommand>(nameof(CloseDialogCommand), d => d.CloseDialogCommand);
+
+    private readonly ContentControl dialogo = new() { HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center };
+
+    public DialogHost()
+    {
+        OpenDialogCommand = new Comando(parametro =>
+        {
+            dialogo.ContentTemplate = DialogContentTemplate;
+            dialogo.Content = parametro ?? DataContext;
+            IsOpen = true;
+        });
+        CloseDialogCommand = new Comando(_ => IsOpen = false);
+        var fundo = new Border { Background = new SolidColorBrush(Colors.Black, 0.6), Child = dialogo, [!IsVisibleProperty] = this[!IsOpenProperty] };
+        fundo.Tapped += (_, e) =>
+        {
+            if (e.Source == fundo)
+                IsOpen = false;
+        };
+        Template = new FuncControlTemplate<DialogHost>((host, _) => new Panel
+        {
+            Children = { new ContentPresenter { [!ContentPresenter.ContentProperty] = host[!ContentProperty] }, fundo },
+        });
+    }
+
+    public IDataTemplate? DialogContentTemplate
+    {
+        get => GetValue(DialogContentTemplateProperty);
+        set => SetValue(DialogContentTemplateProperty, value);
+    }
+
+    public bool IsOpen
+    {
+        get => GetValue(IsOpenProperty);
+        set => SetValue(IsOpenProperty, value);
+    }
+
+    public ICommand OpenDialogCommand { get; }
+
+    public ICommand CloseDialogCommand { get; }
+
+    private sealed class Comando(Action<object?> executar) : ICommand
+    {
+        public event EventHandler? CanExecuteChanged { add { } remove { } }
+
+        public bool CanExecute(object? parameter) => true;
+
+        public void Execute(object? parameter) => executar(parameter);
+    }
+}
