@@ -51,10 +51,13 @@ namespace CompiledAvaloniaXaml
             ControlTemplate controlTemplate = new ControlTemplate();
             controlTemplate.Content = (Func<IServiceProvider, object>)(_ =>
             {
-                Control view = (Control)ViewBuilder.BuildView2(serviceProvider);
-                // Keeps the built view's own name scope so its named parts stay resolvable; a
-                // fresh empty scope stands in when the view has none.
-                return new TemplateResult<Control>(view, NameScope.GetNameScope(view) ?? new NameScope());
+                // Each instance registers its named parts in its own scope, and finds this
+                // style's resources first.
+                var nameScope = new NameScope();
+                var context = CreateContext(serviceProvider, nameScope);
+                context.PushParent(fertilStyle);
+                Control view = (Control)ViewBuilder.BuildView2(context);
+                return new TemplateResult<Control>(view, nameScope);
             });
             fertilStyle.Add(new Setter(TemplatedControl.TemplateProperty, controlTemplate));
             root.Add(fertilStyle);

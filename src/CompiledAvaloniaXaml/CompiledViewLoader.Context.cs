@@ -12,6 +12,7 @@ using Avalonia.Styling;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Components;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
+using Solribex.Maquina.Controladores.ControladorNavegacao.ModeloApresentacao.Controladores;
 
 namespace CompiledAvaloniaXaml
 {
@@ -42,6 +43,8 @@ namespace CompiledAvaloniaXaml
             PopulateStyles3(context, styles);
             PopulateStyles4(context, styles);
             PopulateStyles5(context, styles);
+            PopulateStyles(context, styles);
+            BuildStyles(context, styles);
             styles.Add(new Style(x => x.OfType<IndicadoresNavegacaoFertil>())
             {
                 Setters =
@@ -52,19 +55,47 @@ namespace CompiledAvaloniaXaml
             });
         }
 
+        /// <summary>Builds the first template of a source .axaml that holds styles.</summary>
+        private static Control ConstruirTemplate(string arquivo)
+        {
+            var estilos = (Styles)AvaloniaXamlLoader.Load(new Uri(BaseUri + arquivo));
+            return ((ControlTemplate)((Setter)((Style)estilos[0]).Setters[0]).Value!).Build(null!)!.Result;
+        }
+
         /// <summary>The template of Fertil3PSemGuia, from its source Fertil3PSemGuia.axaml.</summary>
         private static class XamlClosure_19
         {
             public static object BuildView(IServiceProvider serviceProvider)
             {
-                var estilos = (Styles)AvaloniaXamlLoader.Load(new Uri(BaseUri + "Fertil3PSemGuia.axaml"));
-                var template = (ControlTemplate)((Setter)((Style)estilos[0]).Setters[0]).Value!;
-                var arvore = template.Build(null!)!.Result;
+                var arvore = ConstruirTemplate("Fertil3PSemGuia.axaml");
                 var nomes = (INameScope)serviceProvider.GetService(typeof(INameScope))!;
                 foreach (var parte in arvore.GetSelfAndLogicalDescendants().OfType<StyledElement>().Where(e => e.Name is not null))
                     nomes.Register(parte.Name!, parte);
                 return arvore;
             }
+        }
+
+        private partial class ViewBuilder
+        {
+            /// <summary>The import popup of Fertil1PComGuia, from its source Fertil1PComGuia.axaml.</summary>
+            public static object Build_1(IServiceProvider serviceProvider) =>
+                new FuncDataTemplate<object?>((_, _) => ConstruirTemplate("Fertil1PComGuia.axaml"), false);
+        }
+
+        private partial class PageBuildClosure
+        {
+            /// <summary>The import popup of Fertil3PComGuia.</summary>
+            public static object Build_1(IServiceProvider serviceProvider) =>
+                new FuncDataTemplate<object?>((_, _) => (Control)BuildView(serviceProvider), false);
+        }
+
+        /// <summary>The import popup of Fertil2PComGuia, which the panel keeps under its key.</summary>
+        public static IDataTemplate PopUpImportarArquivos2P { get; } =
+            new FuncDataTemplate<object?>((_, _) => (Control)ViewBuilderClosure.Build2(null!), false);
+
+        private static class ServiceSingletons
+        {
+            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
         }
 
         private static class am
@@ -80,7 +111,7 @@ namespace CompiledAvaloniaXaml
                 _xmlNamespaces ??= new Dictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>>();
         }
 
-        /// <summary>The steps of the compiled binding paths of the Fertil1P tree.</summary>
+        /// <summary>The steps of the compiled binding paths of the code-built trees.</summary>
         private static class XamlIlHelpers
         {
             private static ClrPropertyInfo Info<TDono, TValor>(string nome, Func<TDono, TValor> ler) =>
@@ -120,6 +151,52 @@ namespace CompiledAvaloniaXaml
             public static IPropertyInfo WorkStatsInfo() => TimeOwnerInfo();
             public static IPropertyInfo AppliedAreaInfo() => Info("AreaAplicada", (IndicadoresFertil i) => i.AreaAplicada);
             public static IPropertyInfo WorkRateInfo() => Info("Rendimento", (IndicadoresFertil i) => i.Rendimento);
+
+            // The steps of Fertil1PComGuia.axaml.g.cs and of the import popup of Fertil3PComGuia.
+            public static IPropertyInfo abn() => Info("Guia", (ControladorVeiculoGuia g) => g.Guia);
+            public static IPropertyInfo abq() => Info("Distancia", (DadosGuia d) => d.Distancia);
+            public static IPropertyInfo abt() => Info("Configuracao", (ControladorVeiculoGuia g) => g.Configuracao);
+            public static IPropertyInfo abw() => Info("DistanciaEntrePontosBarraDeLuz", (ConfiguracaoGuia c) => c.DistanciaEntrePontosBarraDeLuz);
+            public static IPropertyInfo ada() => Info("Linhas", (ControladorVeiculoGuia g) => g.Linhas);
+            public static IPropertyInfo ade() => Info("LinhaAtual", (LinhasGuia l) => l.LinhaAtual);
+            public static IPropertyInfo adr() => Info("Vazio", (LinhasGuia l) => l.Vazio);
+            public static IPropertyInfo aee() => Info("ImportandoLinhas", (ControladorVeiculoGuia g) => g.ImportandoLinhas);
+            public static IPropertyInfo aby() => AlarmCommandInfo();
+            public static IPropertyInfo aca() => CalibrationCommandInfo();
+            public static IPropertyInfo acc() => DoseCommandInfo();
+            public static IPropertyInfo ace() => Comando("ComandoInformacaoGps", c => c.ComandoInformacaoGps);
+            public static IPropertyInfo acg() => SimulationCommandInfo();
+            public static IPropertyInfo aci() => TankCommandInfo();
+            public static IPropertyInfo ack() => BackCommandInfo();
+            public static IPropertyInfo adi() => CutCommandInfo();
+            public static IPropertyInfo adt() => StatusButtonCommandInfo();
+            public static IPropertyInfo ady() => SectionsCommandInfo();
+            public static IPropertyInfo acn() => MaxSpeedOwnerInfo();
+            public static IPropertyInfo acq() => MaxSpeedInfo();
+            public static IPropertyInfo acs() => SpeedOwnerInfo();
+            public static IPropertyInfo acv() => Info("Velocidade", (DadosNavegacaoFertil d) => d.Velocidade);
+            public static IPropertyInfo acy() => TimeOwnerInfo();
+            public static IPropertyInfo zx() => Info("AreaEstimada", (IndicadoresFertil i) => i.AreaEstimada);
+            public static IPropertyInfo zu() => AppliedAreaInfo();
+            public static IPropertyInfo aaj() => WorkRateInfo();
+            public static IPropertyInfo adg() => Info("TempoTotal", (IndicadoresFertil i) => i.TempoTotal);
+            public static IPropertyInfo adl() => ControllerStatusInfo();
+            public static IPropertyInfo ado() => CutActiveInfo();
+            public static IPropertyInfo adw() => StatusButtonActiveInfo();
+            public static IPropertyInfo aeb() => SectionsInfo();
+
+            /// <summary>The target of a MultiBinding's parts.</summary>
+            public static object qg() => Visual.IsVisibleProperty;
+
+            public static IPropertyInfo aas() => Info("DialogStrings", (ControladorVeiculoGuia g) => g.DialogStrings);
+            public static IPropertyInfo aau() => Info("BotaoMaisCommand", (ControladorVeiculoGuia g) => g.BotaoMaisCommand);
+            public static IPropertyInfo aax() => Info("DialogIsChecked", (ControladorVeiculoGuia g) => g.DialogIsChecked);
+            public static IPropertyInfo aaz() => Info("BotaoMenosCommand", (ControladorVeiculoGuia g) => g.BotaoMenosCommand);
+            public static IPropertyInfo abc() => Info("NomeArquivo", (ControladorVeiculoGuia g) => g.NomeArquivo);
+            public static IPropertyInfo abe() => Info("BotaoMais2Command", (ControladorVeiculoGuia g) => g.BotaoMais2Command);
+            public static IPropertyInfo abh() => Info("NameIsChecked", (ControladorVeiculoGuia g) => g.NameIsChecked);
+            public static IPropertyInfo abj() => Info("BotaoMenos2Command", (ControladorVeiculoGuia g) => g.BotaoMenos2Command);
+            public static IPropertyInfo abl() => Info("NavegacaoFertilCommand", (ControladorVeiculoGuia g) => g.NavegacaoFertilCommand);
         }
     }
 }

@@ -3,6 +3,7 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Data;
 using Avalonia.Data.Converters;
+using Avalonia.Input;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
@@ -68,10 +69,10 @@ public partial class CompiledViewLoader
             // The argument order is height then width, so Line.png is drawn 39.32 tall and 21.31
             // wide.
             grid.Children.Add(CriarIcone(2, "Line.png", 39.32, 21.31));
-            grid.Children.Add(CriarLinhaArquivo(2, "NomeArquivoGuia", "CommandSelecionarGuia", "GuiaSelecionada", "CommandRemoverGuia"));
+            grid.Children.Add(CriarLinhaArquivo(2, "DialogStrings", "BotaoMaisCommand", "DialogIsChecked", "BotaoMenosCommand"));
 
             grid.Children.Add(CriarIcone(4, "WorkIcons.png", 56, 56));
-            grid.Children.Add(CriarLinhaArquivo(4, "NomeArquivoTrabalho", "CommandSelecionarTrabalho", "TrabalhoSelecionado", "CommandRemoverTrabalho"));
+            grid.Children.Add(CriarLinhaArquivo(4, "NomeArquivo", "BotaoMais2Command", "NameIsChecked", "BotaoMenos2Command"));
 
             grid.Children.Add(CriarBotaoFechar());
             grid.Children.Add(CriarBotaoCarregar());
@@ -281,7 +282,7 @@ public partial class CompiledViewLoader
                 VTextVerticalAlignment = VerticalAlignment.Center,
                 Width = 172
             };
-            botao.Bind(Button.CommandProperty, BindingModelo("CommandCarregarArquivos"));
+            botao.Bind(Button.CommandProperty, BindingModelo("NavegacaoFertilCommand"));
             Grid.SetColumn(botao, 0);
             Grid.SetColumnSpan(botao, 3);
             Grid.SetRow(botao, 6);
@@ -292,21 +293,22 @@ public partial class CompiledViewLoader
             {
                 Converter = BoolConverters.Or
             };
-            habilitado.Bindings.Add(BindingModelo("TrabalhoSelecionado"));
-            habilitado.Bindings.Add(BindingModelo("GuiaSelecionada"));
+            habilitado.Bindings.Add(BindingModelo("NameIsChecked"));
+            habilitado.Bindings.Add(BindingModelo("DialogIsChecked"));
             botao.Bind(InputElement.IsEnabledProperty, habilitado);
             return botao;
         }
 
         /// <summary>
         /// The path is rooted at the Fertil2PComGuia ancestor, not the DataContext, so
-        /// "GuiaSelecionada" becomes "ModeloNavegacao.GuiaSelecionada" on that control. While
+        /// "DialogIsChecked" becomes "ModeloNavegacao.DialogIsChecked" on that control. While
         /// ModeloNavegacao is null, every binding built here yields no value.
         /// </summary>
         private static Binding BindingModelo(string propriedade, BindingMode modo = BindingMode.Default)
         {
-            return new Binding($"{nameof(Fertil2PComGuia.ModeloNavegacao)}.{propriedade}", modo)
+            return new Binding($"{nameof(Fertil2PComGuia.ModeloNavegacao)}.{propriedade}")
             {
+                Mode = modo,
                 RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor) { AncestorType = typeof(Fertil2PComGuia) }
             };
         }

@@ -92,7 +92,7 @@ public partial class CompiledViewLoader
             // This command comes from the import popup by name, not from the parent. The popup is
             // created and registered further down, and the name must match
             // "PART_ImportarArquivosPopUp" exactly.
-            menu.Bind(MenuNavegacaoFertil.ComandoImportarShpProperty, DoElemento("PART_ImportarArquivosPopUp", "OpenDialogCommand"));
+            menu.Bind(MenuNavegacaoFertil.ComandoImportarShpProperty, DoElemento(nomes, "PART_ImportarArquivosPopUp", "OpenDialogCommand"));
             menu.Bind(MenuNavegacaoFertil.ComandoInformacaoGpsProperty, DoPai("FertilizacaoBasica.ComandoInformacaoGps"));
             menu.Bind(MenuNavegacaoFertil.ComandoSimulacaoProperty, DoPai("FertilizacaoBasica.ComandoSimulacao"));
             menu.Bind(MenuNavegacaoFertil.ComandoTanqueProperty, DoPai("FertilizacaoBasica.ComandoTanque"));
@@ -164,7 +164,7 @@ public partial class CompiledViewLoader
             Definir(painelDireito, Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Right);
             // The panel is shown only while the right bar's menu is closed, so the two never
             // appear together.
-            painelDireito.Bind(Visual.IsVisibleProperty, DoElemento("PART_barraDireita", "!MenuDireitaVisible"));
+            painelDireito.Bind(Visual.IsVisibleProperty, DoElemento(nomes, "PART_barraDireita", "!MenuDireitaVisible"));
             Definir(painelDireito, Layoutable.MarginProperty, new Thickness(10d, 10d, 10d, 10d));
             Definir(painelDireito, StackPanel.SpacingProperty, 20d);
             Definir(painelDireito, Layoutable.VerticalAlignmentProperty, VerticalAlignment.Top);
@@ -195,9 +195,9 @@ public partial class CompiledViewLoader
             // "PART_cortroleMapa" must keep this exact spelling because it matches the name
             // registered for the map controls. The same name is used in the section visibility
             // binding.
-            barraDireita.Bind(MenuDireitaGuia.BotaoMenuDireitaVisibleProperty, DoElemento("PART_panelStatus", "!IsExpanded", BindingMode.OneWay));
+            barraDireita.Bind(MenuDireitaGuia.BotaoMenuDireitaVisibleProperty, DoElemento(nomes, "PART_panelStatus", "!IsExpanded", BindingMode.OneWay));
             // Realign can only be clicked while the map is not in aerial view.
-            barraDireita.Bind(MenuDireitaGuia.BotaoRealinharHitTestVisibleProperty, DoElemento("PART_cortroleMapa", "!AerialViewMode", BindingMode.OneWay));
+            barraDireita.Bind(MenuDireitaGuia.BotaoRealinharHitTestVisibleProperty, DoElemento(nomes, "PART_cortroleMapa", "!AerialViewMode", BindingMode.OneWay));
             Definir(barraDireita, MenuDireitaGuia.ButtonMarginProperty, new Thickness(0d, 60d, 10d, 0d));
             Definir(barraDireita, Grid.RowProperty, 2);
             Definir(barraDireita, Layoutable.HeightProperty, 600d);
@@ -212,7 +212,7 @@ public partial class CompiledViewLoader
             Definir(painelAplicacao, Grid.RowProperty, 2);
             Definir(painelAplicacao, Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Right);
             // Like the right panel, this hides whenever the right bar's menu is open.
-            painelAplicacao.Bind(Visual.IsVisibleProperty, DoElemento("PART_barraDireita", "!MenuDireitaVisible"));
+            painelAplicacao.Bind(Visual.IsVisibleProperty, DoElemento(nomes, "PART_barraDireita", "!MenuDireitaVisible"));
             Definir(painelAplicacao, Layoutable.MarginProperty, new Thickness(0d, 0d, 10d, 10d));
             Definir(painelAplicacao, Layoutable.VerticalAlignmentProperty, VerticalAlignment.Bottom);
 
@@ -337,8 +337,8 @@ public partial class CompiledViewLoader
             // Sections are visible only when both inputs are true: the map controls are collapsed
             // and the realign menu is closed.
             var secoesVisiveis = new MultiBinding { Converter = BoolConverters.And };
-            secoesVisiveis.Bindings.Add(DoElemento("PART_cortroleMapa", "!IsExpanded"));
-            secoesVisiveis.Bindings.Add(DoElemento("PART_barraDireita", "!MenuRealinharVisible"));
+            secoesVisiveis.Bindings.Add(DoElemento(nomes, "PART_cortroleMapa", "!IsExpanded"));
+            secoesVisiveis.Bindings.Add(DoElemento(nomes, "PART_barraDireita", "!MenuRealinharVisible"));
             controleSecoes.Bind(Visual.IsVisibleProperty, secoesVisiveis);
 
             #endregion
@@ -410,17 +410,18 @@ public partial class CompiledViewLoader
             // TemplatedParent makes the path resolve against the control that hosts this tree, not
             // the element's DataContext. For example, "ModeloControlador..." is read from that
             // control.
-            return new Binding(caminho, modo)
+            return new Binding(caminho)
             {
+                Mode = modo,
                 RelativeSource = new RelativeSource(RelativeSourceMode.TemplatedParent)
             };
         }
 
-        private static Binding DoElemento(string nomeElemento, string caminho, BindingMode modo = BindingMode.Default)
+        private static BindingBase DoElemento(INameScope nomes, string nomeElemento, string caminho, BindingMode modo = BindingMode.Default)
         {
-            // The element name is looked up at bind time, so the target can be registered after
-            // this binding is created.
-            return new Binding(caminho, modo) { ElementName = nomeElemento };
+            // The element name is looked up in the tree's name scope at bind time, so the target
+            // can be registered after this binding is created.
+            return new ReflectionBindingExtension(caminho) { Mode = modo, ElementName = nomeElemento }.ProvideValue(CreateContext(null, nomes));
         }
 
         private static object RecursoEstatico(string chave, IServiceProvider serviceProvider)

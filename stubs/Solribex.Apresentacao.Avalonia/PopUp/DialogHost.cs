@@ -1,6 +1,6 @@
 // Stand-in: the maker's dialog host. Shows its content; OpenDialogCommand lays the dialog, built
-// from DialogContentTemplate with the command's parameter, over it, and CloseDialogCommand (or a
-// tap outside the dialog) takes it away.
+// from DialogContentTemplate with the command's parameter, over it and over its siblings, and
+// CloseDialogCommand (or a tap outside the dialog) takes it away.
 using System.Windows.Input;
 using Avalonia;
 using Avalonia.Controls;
@@ -46,6 +46,13 @@ public class DialogHost : ContentControl
         {
             Children = { new ContentPresenter { [!ContentPresenter.ContentProperty] = host[!ContentProperty] }, fundo },
         });
+    }
+
+    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
+    {
+        base.OnPropertyChanged(change);
+        if (change.Property == IsOpenProperty)
+            ZIndex = IsOpen ? int.MaxValue : 0;
     }
 
     public IDataTemplate? DialogContentTemplate

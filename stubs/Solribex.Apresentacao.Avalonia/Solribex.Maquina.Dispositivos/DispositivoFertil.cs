@@ -27,6 +27,20 @@ public sealed class DispositivoFertil
     /// <summary>Target dose of each product, in kg/ha.</summary>
     public List<float> Doses { get; init; } = [];
 
+    /// <summary>Distance that one light of the lightbar stands for, in cm.</summary>
+    public float DistanciaEntrePontosBarraDeLuz { get; init; } = 10;
+
+    /// <summary>Working width of the machine, in m.</summary>
+    public float LarguraTrabalho { get; init; } = 12;
+
+    /// <summary>The guidance-lines file and the work file offered for import, beside the readings file.</summary>
+    public string? ArquivoLinhas { get; init; }
+
+    public string? ArquivoTrabalho { get; init; }
+
+    /// <summary>The folder of the readings file.</summary>
+    public string Pasta { get; private set; } = "";
+
     /// <summary>The reading the devices report now.</summary>
     public LeituraFertil Atual => Leituras[Indice];
 
@@ -55,12 +69,22 @@ public sealed class DispositivoFertil
     public void DefinirDose(int produto, float dose) => Doses[produto] = dose;
 
     /// <summary>Reads the file; a missing or malformed file throws with its reason.</summary>
-    public static DispositivoFertil Carregar(string caminho) =>
-        JsonSerializer.Deserialize<DispositivoFertil>(File.ReadAllText(caminho), Opcoes)
-        ?? throw new InvalidDataException($"{caminho}: vazio");
+    public static DispositivoFertil Carregar(string caminho)
+    {
+        var dispositivo = JsonSerializer.Deserialize<DispositivoFertil>(File.ReadAllText(caminho), Opcoes)
+            ?? throw new InvalidDataException($"{caminho}: vazio");
+        dispositivo.Pasta = Path.GetDirectoryName(Path.GetFullPath(caminho))!;
+        return dispositivo;
+    }
+
+    /// <summary>Where a file that the readings file names lies.</summary>
+    public string? Caminho(string? arquivo) => arquivo is null ? null : Path.Combine(Pasta, arquivo);
 }
 
-/// <summary>One reading of the devices: speed in km/h, area in ha, rate in ha/h, time in s.</summary>
+/// <summary>
+/// One reading of the devices: speed in km/h, areas in ha, rate in ha/h, time in s, distance to
+/// the guidance line in cm, the index of the line followed and the position (X east, Y north) in m.
+/// </summary>
 public sealed record LeituraFertil(
     float Velocidade = 0,
     float VelocidadeMaxima = 0,
@@ -69,7 +93,12 @@ public sealed record LeituraFertil(
     float TempoTotal = 0,
     DateTime Data = default,
     IReadOnlyList<float>? DosesReais = null,
-    IReadOnlyList<Alarme>? Alarmes = null)
+    IReadOnlyList<Alarme>? Alarmes = null,
+    float DistanciaGuia = 0,
+    int Linha = 0,
+    float AreaEstimada = 0,
+    float X = 0,
+    float Y = 0)
 {
     public IReadOnlyList<float> DosesReais { get; init; } = DosesReais ?? [];
 

@@ -7,44 +7,31 @@ using Avalonia.Data;
 using Avalonia.Data.Converters;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml;
+using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
-using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DefaultDialogs.ConfirmViewPopUp;
 using Solribex.Apresentacao.Avalonia.Velocimetros;
 using Solribex.Apresentacao.Graficos.Avalonia;
 using Solribex.Apresentacao.Mapa3DLight.Avalonia;
-using Solribex.Apresentacao.ModeloApresentacao;
-using Solribex.Framework.Infraestrutura.PadraoCadeiaResponsabilidade.Eventos.Dados;
-using Solribex.Mapa.Math.Calculadoras;
-using Solribex.Mapa.Math.Funcoes;
-using Solribex.Mapa.Math.Model.ArgumentosLinha;
 using Solribex.Mapa.Mensagens;
 using Solribex.Mapa.Mensagens.Mapas.Dados;
 using Solribex.Maquina.Apresentacao.Avalonia.Componentes.Navegacao;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.DominioControlador.Controladores;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.DominioControlador.ImagensControlador.AreaTrabalho;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Dominios.Controladores;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Secao;
-using Solribex.Maquina.Componentes.Mensagens.Bases;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Components;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter;
-using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Cadastro;
-using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Eventos.Dados;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Componentes;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 using Solribex.Maquina.Controladores.ControladorNavegacao.Apresentacao.Componentes;
 using Solribex.Maquina.Controladores.ControladorNavegacao.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorNavegacao.ModeloApresentacao.Cadastro;
-using Solribex.Mathematics.Model.Vetores;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
-public partial class Fertil2PComGuia : InitializedUserControl
+public partial class Fertil2PComGuia
 {
     /// <summary>
     /// One shared TemplatedParent source serves every binding below, so all paths resolve against
@@ -88,15 +75,15 @@ public partial class Fertil2PComGuia : InitializedUserControl
     /// value, which several visibility and enable bindings below rely on.
     /// </summary>
     private static Binding TemplatedParentBinding(string path, BindingMode mode = BindingMode.Default) =>
-        new(path, mode) { RelativeSource = TemplatedParentSource };
+        new(path) { Mode = mode, RelativeSource = TemplatedParentSource };
 
     /// <summary>
     /// ElementName bindings resolve only through names put in the name scope with Register; a
     /// misspelled name (including "PART_cortroleMapa", used as it stands) leaves the binding
     /// unresolved.
     /// </summary>
-    private static Binding ElementBinding(string elementName, string path, BindingMode mode = BindingMode.Default) =>
-        new(path, mode) { ElementName = elementName };
+    private static BindingBase ElementBinding(INameScope nameScope, string elementName, string path, BindingMode mode = BindingMode.Default) =>
+        new ReflectionBindingExtension(path) { Mode = mode, ElementName = elementName }.ProvideValue(new CompiledAvaloniaXaml.XamlIlContext.Context<Control>(null, [], "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/") { AvaloniaNameScope = nameScope });
 
     /// <summary>
     /// Sets the Name and registers it in the scope together, so ElementBinding lookups and template
@@ -142,11 +129,11 @@ public partial class Fertil2PComGuia : InitializedUserControl
         };
         // OneWay because the distance only flows from the guidance model to the lightbar.
         lightbar.Bind(LightbarUI.DistanceProperty,
-            TemplatedParentBinding("ModeloNavegacao.DadosGuia.Distancia", BindingMode.OneWay));
+            TemplatedParentBinding("ModeloNavegacao.Guia.Distancia", BindingMode.OneWay));
         // Default mode here, unlike Distance, so the lightbar control's own default decides
         // whether the spacing can be written back.
         lightbar.Bind(LightbarUI.DistanciaEntrePontosBarraDeLuzProperty,
-            TemplatedParentBinding("ModeloNavegacao.DadosBarraDeLuz.DistanciaEntrePontos"));
+            TemplatedParentBinding("ModeloNavegacao.Configuracao.DistanciaEntrePontosBarraDeLuz"));
         var borderLightbar = new Border
         {
             Height = 110,
@@ -176,7 +163,7 @@ public partial class Fertil2PComGuia : InitializedUserControl
         menu.Bind(MenuNavegacaoFertil.ComandoDoseProperty, TemplatedParentBinding("FertilizacaoBasica.ComandoDose"));
         // Binds to the dialog host's command by name; the host is registered further down, and
         // ElementName resolves in the name scope regardless of order in the tree.
-        menu.Bind(MenuNavegacaoFertil.ComandoImportarShpProperty, ElementBinding("PART_ImportarArquivosPopUp", "OpenDialogCommand"));
+        menu.Bind(MenuNavegacaoFertil.ComandoImportarShpProperty, ElementBinding(nameScope, "PART_ImportarArquivosPopUp", "OpenDialogCommand"));
         menu.Bind(MenuNavegacaoFertil.ComandoInformacaoGpsProperty, TemplatedParentBinding("FertilizacaoBasica.ComandoInformacaoGps"));
         menu.Bind(MenuNavegacaoFertil.ComandoSimulacaoProperty, TemplatedParentBinding("FertilizacaoBasica.ComandoSimulacao"));
         menu.Bind(MenuNavegacaoFertil.ComandoTanqueProperty, TemplatedParentBinding("FertilizacaoBasica.ComandoTanque"));
@@ -199,7 +186,7 @@ public partial class Fertil2PComGuia : InitializedUserControl
         velocimetro.Bind(BarGraphicSpeedometer.MaxSpeedProperty,
             TemplatedParentBinding("ModeloControlador.Configuracao.VelocidadeMaxima", BindingMode.OneWay));
         velocimetro.Bind(BarGraphicSpeedometer.SpeedProperty,
-            TemplatedParentBinding("ModeloControlador.DadosGps.Velocidade", BindingMode.OneWay));
+            TemplatedParentBinding("ModeloControlador.DadosNavegacao.Velocidade", BindingMode.OneWay));
         gridSuperior.Children.Add(velocimetro);
 
         // Indicadores
@@ -220,29 +207,33 @@ public partial class Fertil2PComGuia : InitializedUserControl
         // Each indicator value below is bound OneWay; area and worked rate are shown with two
         // decimals, matching the ha and ha/h units set above.
         indicadores.Bind(IndicadoresNavegacaoFertil.Valor1Property,
-            new Binding("ModeloControlador.StatusControlador.Trabalho.Data", BindingMode.OneWay)
+            new Binding("ModeloControlador.StatusControlador.Tarefa.DataInicio")
             {
+                Mode = BindingMode.OneWay,
                 RelativeSource = TemplatedParentSource,
                 Converter = ConvertersFertil.DataConverter
             });
         indicadores.Bind(IndicadoresNavegacaoFertil.Valor2Property,
-            new Binding("ModeloControlador.Indicadores.AreaAplicada", BindingMode.OneWay)
+            new Binding("ModeloControlador.Indicadores.AreaAplicada")
             {
+                Mode = BindingMode.OneWay,
                 RelativeSource = TemplatedParentSource,
                 StringFormat = "{0:F2}"
             });
         indicadores.Bind(IndicadoresNavegacaoFertil.Valor3Property,
-            TemplatedParentBinding("ModeloNavegacao.Navegacao.LinhaAtual", BindingMode.OneWay));
+            TemplatedParentBinding("ModeloNavegacao.Linhas.LinhaAtual", BindingMode.OneWay));
         indicadores.Bind(IndicadoresNavegacaoFertil.Valor4Property,
-            new Binding("ModeloControlador.Indicadores.Trabalhado", BindingMode.OneWay)
+            new Binding("ModeloControlador.Indicadores.Rendimento")
             {
+                Mode = BindingMode.OneWay,
                 RelativeSource = TemplatedParentSource,
                 StringFormat = "{0:F2}"
             });
         // Total time comes in seconds and is turned into a text by the converter.
         indicadores.Bind(IndicadoresNavegacaoFertil.Valor5Property,
-            new Binding("ModeloControlador.Indicadores.TempoTotal", BindingMode.OneWay)
+            new Binding("ModeloControlador.Indicadores.TempoTotal")
             {
+                Mode = BindingMode.OneWay,
                 RelativeSource = TemplatedParentSource,
                 Converter = ConvertersFertil.SecondToHourToStringConverter
             });
@@ -260,7 +251,7 @@ public partial class Fertil2PComGuia : InitializedUserControl
         Grid.SetRow(painelDireito, 2);
         // The right panel hides while the right menu is open so the two do not overlap in the map
         // row.
-        painelDireito.Bind(Visual.IsVisibleProperty, ElementBinding("PART_barraDireita", "!MenuDireitaVisible"));
+        painelDireito.Bind(Visual.IsVisibleProperty, ElementBinding(nameScope, "PART_barraDireita", "!MenuDireitaVisible"));
         grid.Children.Add(painelDireito);
 
         var botaoCorte = new VStatusButton
@@ -296,13 +287,13 @@ public partial class Fertil2PComGuia : InitializedUserControl
         };
         Grid.SetRow(barraDireita, 2);
         barraDireita.Bind(MenuDireitaGuia.BotaoMenuDireitaVisibleProperty,
-            ElementBinding("PART_panelStatus", "!IsExpanded", BindingMode.OneWay));
+            ElementBinding(nameScope, "PART_panelStatus", "!IsExpanded", BindingMode.OneWay));
         // The realign button stops taking hits while the map is in aerial view.
         barraDireita.Bind(MenuDireitaGuia.BotaoRealinharHitTestVisibleProperty,
-            ElementBinding("PART_cortroleMapa", "!AerialViewMode", BindingMode.OneWay));
+            ElementBinding(nameScope, "PART_cortroleMapa", "!AerialViewMode", BindingMode.OneWay));
         // The whole right menu is disabled while navigation is blocked.
         barraDireita.Bind(MenuDireitaGuia.MenuDireitaEnabledProperty,
-            TemplatedParentBinding("!ModeloNavegacao.Navegacao.Bloqueado"));
+            TemplatedParentBinding("!ModeloNavegacao.Linhas.Vazio"));
         barraDireita.Bind(MenuDireitaGuia.ModeloControladorVeiculoProperty,
             TemplatedParentBinding("ModeloNavegacao"));
         Register(nameScope, barraDireita, "PART_barraDireita");
@@ -317,7 +308,7 @@ public partial class Fertil2PComGuia : InitializedUserControl
         };
         Grid.SetRow(painelAplicacao, 2);
         // Same rule as the right panel: the apply button hides while the right menu is open.
-        painelAplicacao.Bind(Visual.IsVisibleProperty, ElementBinding("PART_barraDireita", "!MenuDireitaVisible"));
+        painelAplicacao.Bind(Visual.IsVisibleProperty, ElementBinding(nameScope, "PART_barraDireita", "!MenuDireitaVisible"));
         grid.Children.Add(painelAplicacao);
 
         var botaoAplicacao = new VStatusButton
@@ -447,8 +438,8 @@ public partial class Fertil2PComGuia : InitializedUserControl
             Converter = BoolConverters.And,
             Bindings =
             {
-                ElementBinding("PART_cortroleMapa", "!IsExpanded"),
-                ElementBinding("PART_barraDireita", "!MenuRealinharVisible")
+                ElementBinding(nameScope, "PART_cortroleMapa", "!IsExpanded"),
+                ElementBinding(nameScope, "PART_barraDireita", "!MenuRealinharVisible")
             }
         });
         grid.Children.Add(controleSecoes);

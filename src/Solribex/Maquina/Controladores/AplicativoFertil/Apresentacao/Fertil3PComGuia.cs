@@ -313,7 +313,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
 
             // Gives the navigation model the dialog's close command, so the model can close the
             // import popup without referring to the view.
-            if (popupImportarArquivos != null) ModeloNavegacao.ComandoCloseImportarPopup = popupImportarArquivos?.CloseDialogCommand;
+            if (popupImportarArquivos != null && ModeloNavegacao != null) ModeloNavegacao.ComandoCloseImportarPopup = popupImportarArquivos.CloseDialogCommand;
 
             if (botaoSuperior != null)
                 botaoSuperior.Expanded += this.BotaoSuperiorExpanded;

@@ -38,6 +38,7 @@ public static class StringsFertil
     public static string EstadoInativo => Get();
     public static string Data => Get();
     public static string AreaAplicada => Get();
+    public static string AreaEstimada => Get();
     public static string Trabalhado => Get();
     public static string TempoTotal => Get();
     public static string Dose => Get();

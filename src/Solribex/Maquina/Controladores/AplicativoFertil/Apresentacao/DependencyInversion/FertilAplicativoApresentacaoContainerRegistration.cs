@@ -27,23 +27,23 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // visits. Each configuration screen is listed next to its Guia counterpart; add or remove
         // them in pairs to keep that layout.
         yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico1PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico2PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulico3PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinami>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinamiGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoHidraulicoMinamiGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoIsobus>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoIsobusGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoIsobusGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoPosicional1P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional1PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional1PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoPosicional2P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional2PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional2PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoPosicional3P>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicional3PGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicional3PGuia>();
         yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinami>();
-        // yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinamiGuia>(); // not built yet
+        yield return CreateTransient<ApresentacaoConfiguracaoPosicionalMinamiGuia>();
 
         // Dose and alarm screens are also transient. Nothing here is shared as a singleton, so
         // shared state must live in injected services.

@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Navegacao;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Componentes.Controladores.Mensagens;
 using Solribex.Maquina.Controladores.ControladorNavegacao.ModeloApresentacao.Controladores;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.Cadastro;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;

@@ -56,7 +56,7 @@ public class ModeloControladorFertil : INotifyPropertyChanged
         var leitura = dispositivo.Atual;
         Configuracao = new ConfiguracaoFertil(leitura.VelocidadeMaxima);
         DadosNavegacao = new DadosNavegacaoFertil(leitura.Velocidade);
-        Indicadores = new IndicadoresFertil(leitura.AreaAplicada, leitura.Rendimento, leitura.TempoTotal);
+        Indicadores = new IndicadoresFertil(leitura.AreaAplicada, leitura.Rendimento, leitura.TempoTotal, leitura.AreaEstimada);
         StatusControlador = new StatusControladorFertil(dispositivo.AplicacaoAtiva, dispositivo.CorteAtivo,
             [.. dispositivo.Secoes], new TarefaFertil(new SolribexEpochDateTime(leitura.Data)));
         Produtos = [.. dispositivo.Doses.Select((alvo, i) => new ProdutoFertil(alvo, leitura.DosesReais.ElementAtOrDefault(i)))];
@@ -68,8 +68,8 @@ public sealed record ConfiguracaoFertil(float VelocidadeMaxima);
 /// <summary>Speed in km/h.</summary>
 public sealed record DadosNavegacaoFertil(float Velocidade);
 
-/// <summary>Applied area in ha, work rate in ha/h, total time in s.</summary>
-public sealed record IndicadoresFertil(float AreaAplicada, float Rendimento, float TempoTotal);
+/// <summary>Applied and estimated area in ha, work rate in ha/h, total time in s.</summary>
+public sealed record IndicadoresFertil(float AreaAplicada, float Rendimento, float TempoTotal, float AreaEstimada);
 
 public sealed record TarefaFertil(SolribexEpochDateTime DataInicio);
 
