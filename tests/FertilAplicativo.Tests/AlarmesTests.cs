@@ -1,5 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Microsoft.Extensions.DependencyInjection;
 using Solribex.Apresentacao.Avalonia.Buttons;
@@ -60,6 +61,27 @@ public sealed class AlarmesTests
 
         botoes.Last().Command!.Execute(null);
         Assert.Equal(1, navegacao.Voltas);
+    }
+
+    [AvaloniaFact]
+    public void Active_alarm_banner_steps_through_the_active_alarms()
+    {
+        var tela = new ApresentacaoListaDeAlarmes { ModeloApresentacao = new ModeloApresentacaoListaDeAlarmes(Dispositivo(12), new Navegacao()) };
+        new Window { Content = tela }.Show();
+        Dispatcher.UIThread.RunJobs();
+        var banner = tela.GetVisualDescendants().OfType<UserControl>().Single(c => c.Name == "UserControlAlarmes");
+        string Textos() => string.Join("|", banner.GetVisualDescendants().OfType<TextBlock>().Where(t => t.IsEffectivelyVisible).Select(t => t.Text));
+        var acima = tela.GetVisualDescendants().OfType<Button>().Single(b => b.Classes.Contains("up-arrow"));
+        var abaixo = tela.GetVisualDescendants().OfType<Button>().Single(b => b.Classes.Contains("down-arrow"));
+        Assert.Equal("A10|1|/|  |6", Textos());
+
+        abaixo.Command!.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        Assert.Equal("A8|2|/|  |6", Textos());
+        acima.Command!.Execute(null);
+        acima.Command!.Execute(null);
+        Dispatcher.UIThread.RunJobs();
+        Assert.Equal("A10|1|/|  |6", Textos());
     }
 
     [Fact]

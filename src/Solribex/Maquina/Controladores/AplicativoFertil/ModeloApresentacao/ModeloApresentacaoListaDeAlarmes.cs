@@ -30,6 +30,7 @@ public sealed class ModeloApresentacaoListaDeAlarmes : ModeloBase
     private OrdenacaoAlarmes ordenacao;
     private string tipo;
     private int pagina = 1;
+    private int ativo;
 
     public ModeloApresentacaoListaDeAlarmes(DispositivoFertil dispositivo, INavegacao navegacao)
     {
@@ -48,6 +49,8 @@ public sealed class ModeloApresentacaoListaDeAlarmes : ModeloBase
         ComandoProximaPagina = new Comando(() => PaginaAtual++);
         ComandoUltimaPagina = new Comando(() => PaginaAtual = TotalDePaginas);
         ComandoVoltar = new Comando(navegacao.Voltar);
+        SelecionarAlarmeAnterior = Task.FromResult<ICommand>(new Comando(() => SelecionarAtivo(-1)));
+        SelecionarAlarmeSeguinte = Task.FromResult<ICommand>(new Comando(() => SelecionarAtivo(1)));
     }
 
     public IReadOnlyList<OrdenacaoAlarmes> Ordenacoes { get; }
@@ -108,6 +111,28 @@ public sealed class ModeloApresentacaoListaDeAlarmes : ModeloBase
     public ICommand ComandoUltimaPagina { get; }
 
     public ICommand ComandoVoltar { get; }
+
+    // The active-alarm banner: one active alarm at a time, newest first, stepped with up and down.
+    private List<Alarme> Ativos => [.. todos.Where(a => a.Ativo).OrderByDescending(a => a.Data)];
+
+    public Task<bool> AlarmeAtivo => Task.FromResult(Ativos.Count > 0);
+
+    public Task<string> DescricaoAlarmeAtivo => Task.FromResult(Ativos.ElementAtOrDefault(ativo)?.Descricao ?? "");
+
+    public Task<int> IndiceAlarme => Task.FromResult(Math.Min(ativo + 1, Ativos.Count));
+
+    public Task<int> QuantidadeAlarmesAtivos => Task.FromResult(Ativos.Count);
+
+    public Task<ICommand> SelecionarAlarmeAnterior { get; }
+
+    public Task<ICommand> SelecionarAlarmeSeguinte { get; }
+
+    private void SelecionarAtivo(int passo)
+    {
+        ativo = Math.Clamp(ativo + passo, 0, Math.Max(Ativos.Count - 1, 0));
+        Notificar(nameof(DescricaoAlarmeAtivo));
+        Notificar(nameof(IndiceAlarme));
+    }
 
     private void Atualizar()
     {
