@@ -50,4 +50,5 @@ public static class StringsFertil
     public static string TituloDoseTeorica => Get();
     public static string TituloDoseSensores => Get();
     public static string Salvar => Get();
+    public static string TituloRelatorioTrabalho => Get();
 }

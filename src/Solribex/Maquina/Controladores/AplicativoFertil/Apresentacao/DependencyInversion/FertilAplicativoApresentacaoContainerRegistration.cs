@@ -56,6 +56,6 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // yield return CreateTransient<ApresentacaoMapaDoseTeorica>(); // not built yet
         // yield return CreateTransient<ApresentacaoMapaShape>(); // not built yet
         // yield return CreateTransient<ApresentacaoMapaTrabalho>(); // not built yet
-        // yield return CreateTransient<ApresentacaoRelatorioTrabalho>(); // not built yet
+        yield return CreateTransient<ApresentacaoRelatorioTrabalho>();
     }
 }
