@@ -2,7 +2,10 @@ using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
+using Solribex.Apresentacao.Mapa3DLight.Avalonia;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
+using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao;
+using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao.Base;
 using Solribex.Maquina.Dispositivos;
 using Xunit;
 
@@ -27,5 +30,28 @@ public sealed class MapasTests
         Dispatcher.UIThread.RunJobs();
         Assert.Contains($"{2.25:F2} ha", Textos());
         Assert.Contains($"{151f:F1} kg/ha", Textos());
+    }
+
+    [AvaloniaFact]
+    public void Prescribed_dose_map_draws_the_zones_with_their_legend_and_zooms()
+    {
+        ZonaDose Zona(float dose, double x) => new(dose, [new(x, 0), new(x + 100, 0), new(x + 100, 100), new(x, 100)]);
+        ConfiguracaoProdutoDoses[] produtos = [new("Ureia", [Zona(100, 0), Zona(100, 100), Zona(200, 200), Zona(190, 300)]), new("KCl", [])];
+        var tela = Telas.Abrir("ApresentacaoMapaDoseTeorica", new DispositivoFertil(), new Navegacao(), produtos);
+        var modelo = (ModeloApresentacaoMapaDoseTeorica)tela.DataContext!;
+
+        Assert.Equal("Ureia", modelo.Produto);
+        Assert.Equal([("100 - 100", 2.0, 50.0), ("190 - 200", 2.0, 50.0)], modelo.Itens.Select(i => (i.TextoFaixa, i.Valor, i.Porcentagem)));
+        Assert.Equal(147.5f, modelo.Dose);
+        var mapa = tela.GetVisualDescendants().OfType<Mapa3DLightComponent>().Single();
+        var mensagem = Assert.Single(mapa.Mensagens.Values);
+        Assert.Equal(4, mensagem.Poligonos.Count);
+        Assert.Equal(mensagem.Cores![0], mensagem.Cores[1]);
+        Assert.NotEqual(mensagem.Cores[0], mensagem.Cores[2]);
+
+        modelo.ComandoZoomIn.Execute(null);
+        Assert.Equal(1.25, mapa.Escala);
+        modelo.ComandoCentralizarView.Execute(null);
+        Assert.Equal(1, mapa.Escala);
     }
 }

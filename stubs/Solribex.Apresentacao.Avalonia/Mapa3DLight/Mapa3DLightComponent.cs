@@ -1,6 +1,7 @@
 // Stand-in: the maker's map renderer. A plain dark surface that hands itself on as the map through
 // IMapa, as the screens expect, and draws the track and the polygons of the map messages it is
-// sent, fitted to its bounds. Each map name keeps its latest message.
+// sent, fitted to its bounds (Centralizar) and zoomed about its centre. Each map name keeps its
+// latest message.
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Data;
@@ -16,6 +17,7 @@ namespace Solribex.Apresentacao.Mapa3DLight.Avalonia
             AvaloniaProperty.Register<Mapa3DLightComponent, IMapa3DLight?>(nameof(IMapa), defaultBindingMode: BindingMode.OneWayToSource);
 
         private readonly Dictionary<NomeMapas, MensagemMapa3DLight> mensagens = [];
+        private double zoom = 1;
 
         public Mapa3DLightComponent() => IMapa = this;
 
@@ -28,6 +30,21 @@ namespace Solribex.Apresentacao.Mapa3DLight.Avalonia
         public void ReceberMensagem(MensagemMapa3DLight mensagem)
         {
             mensagens[mensagem.Mapa] = mensagem;
+            InvalidateVisual();
+        }
+
+        /// <summary>The zoom of the view: above 1 nearer, below 1 farther.</summary>
+        public double Escala => zoom;
+
+        public void Zoom(double fator)
+        {
+            zoom *= fator;
+            InvalidateVisual();
+        }
+
+        public void Centralizar()
+        {
+            zoom = 1;
             InvalidateVisual();
         }
 
@@ -56,11 +73,12 @@ namespace Solribex.Apresentacao.Mapa3DLight.Avalonia
             if (todos.Count == 0)
                 return;
             var (minX, maxX, minY, maxY) = (todos.Min(p => p.X), todos.Max(p => p.X), todos.Min(p => p.Y), todos.Max(p => p.Y));
-            var escala = Math.Min(Bounds.Width / Math.Max(maxX - minX, 1), Bounds.Height / Math.Max(maxY - minY, 1)) * 0.9;
-            Point Tela(Point p) => new((p.X - minX) * escala + Bounds.Width * 0.05, Bounds.Height * 0.95 - (p.Y - minY) * escala);
+            var escala = Math.Min(Bounds.Width / Math.Max(maxX - minX, 1), Bounds.Height / Math.Max(maxY - minY, 1)) * 0.9 * zoom;
+            var centro = new Point((minX + maxX) / 2, (minY + maxY) / 2);
+            Point Tela(Point p) => new((p.X - centro.X) * escala + Bounds.Width / 2, Bounds.Height / 2 - (p.Y - centro.Y) * escala);
             foreach (var mensagem in mensagens.Values)
             {
-                foreach (var poligono in mensagem.Poligonos.Where(p => p.Count > 2))
+                foreach (var (poligono, i) in mensagem.Poligonos.Select((p, i) => (p, i)).Where(p => p.p.Count > 2))
                 {
                     var geometria = new StreamGeometry();
                     using (var desenho = geometria.Open())
@@ -70,7 +88,8 @@ namespace Solribex.Apresentacao.Mapa3DLight.Avalonia
                             desenho.LineTo(Tela(ponto));
                         desenho.EndFigure(true);
                     }
-                    context.DrawGeometry(new SolidColorBrush(Colors.LimeGreen, 0.4), null, geometria);
+                    var cor = mensagem.Cores is { } cores && i < cores.Count ? Color.FromArgb(cores[i].Alpha, cores[i].Red, cores[i].Green, cores[i].Blue) : Colors.LimeGreen;
+                    context.DrawGeometry(new SolidColorBrush(cor, 0.6), null, geometria);
                 }
                 var caneta = new Pen(Brushes.White, mensagem.Espessura);
                 for (var i = 1; i < mensagem.Pontos.Count; i++)
@@ -86,6 +105,11 @@ namespace Solribex.Mapa.Mensagens.Mapas.Dados
     public interface IMapa3DLight
     {
         void ReceberMensagem(MensagemMapa3DLight mensagem);
+
+        void Zoom(double fator);
+
+        /// <summary>Fits the map to what it draws.</summary>
+        void Centralizar();
     }
 
     public enum NomeMapas
@@ -107,6 +131,9 @@ namespace Solribex.Mapa.Mensagens
         IReadOnlyList<IReadOnlyList<Point>> Poligonos,
         float Espessura)
     {
+        /// <summary>The colour of each polygon; green where none is given.</summary>
+        public IReadOnlyList<Solribex.Mathematics.Model.Drawing.Color>? Cores { get; init; }
+
         public static MensagemMapa3DLight GetMensagemMapa(NomeMapas mapa, string funcao, IReadOnlyList<float> argumentosLinha, int idLinha,
             IReadOnlyList<Point> pontos, IReadOnlyList<IReadOnlyList<Point>> poligonos, float espessura) =>
             new(mapa, funcao, argumentosLinha, idLinha, pontos, poligonos, espessura);

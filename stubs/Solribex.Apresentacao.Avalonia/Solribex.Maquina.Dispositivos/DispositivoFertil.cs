@@ -30,6 +30,9 @@ public sealed class DispositivoFertil
     /// <summary>Distance that one light of the lightbar stands for, in cm.</summary>
     public float DistanciaEntrePontosBarraDeLuz { get; init; } = 10;
 
+    /// <summary>The prescription: each product's zones, with their dose in kg/ha and corners in m.</summary>
+    public IReadOnlyList<PrescricaoProduto> Prescricao { get; init; } = [];
+
     /// <summary>Working width of the machine, in m.</summary>
     public float LarguraTrabalho { get; init; } = 12;
 
@@ -104,3 +107,8 @@ public sealed record LeituraFertil(
 
     public IReadOnlyList<Alarme> Alarmes { get; init; } = Alarmes ?? [];
 }
+
+public sealed record PrescricaoProduto(string Produto, IReadOnlyList<ZonaPrescricao> Zonas);
+
+/// <summary>A zone of a prescription: its dose and its corners as [x, y] pairs.</summary>
+public sealed record ZonaPrescricao(float Dose, IReadOnlyList<float[]> Pontos);

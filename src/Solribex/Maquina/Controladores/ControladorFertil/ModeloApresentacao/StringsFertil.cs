@@ -50,5 +50,8 @@ public static class StringsFertil
     public static string TituloDoseTeorica => Get();
     public static string TituloDoseSensores => Get();
     public static string Salvar => Get();
+    public static string Aguarde => Get();
+    public static string MapaTaxaVariada => Get();
+    public static string InformacaoDose => Get();
     public static string TituloRelatorioTrabalho => Get();
 }
