@@ -48,6 +48,16 @@ public sealed class Host(IServiceProvider telas, DispositivoFertil dispositivo) 
         Janela!.Content = tela;
     }
 
+    /// <summary>The result that the last screen closed with.</summary>
+    public object? Resultado { get; private set; }
+
+    public void Retornar(object? resultado)
+    {
+        Resultado = resultado;
+        Console.WriteLine($"resultado: {resultado}");
+        Voltar();
+    }
+
     public void Voltar()
     {
         historico.Pop();

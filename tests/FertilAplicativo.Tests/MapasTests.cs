@@ -54,4 +54,41 @@ public sealed class MapasTests
         modelo.ComandoCentralizarView.Execute(null);
         Assert.Equal(1, mapa.Escala);
     }
+
+    [AvaloniaFact]
+    public async Task Shape_map_reads_the_shapefile_steps_its_values_and_returns_the_application()
+    {
+        var arquivo = Path.Combine(Directory.CreateTempSubdirectory().FullName, "zonas.shp");
+        var fabrica = new NetTopologySuite.Geometries.GeometryFactory();
+        NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures([.. new[] { 150.0, 100, 150 }.Select((dose, i) => (NetTopologySuite.Features.IFeature)new NetTopologySuite.Features.Feature(
+            fabrica.CreatePolygon([new(i * 10, 0), new(i * 10 + 10, 0), new(i * 10 + 10, 10), new(i * 10, 0)]),
+            new NetTopologySuite.Features.AttributesTable { { "DOSE", dose } }))], arquivo);
+        var navegacao = new Navegacao();
+        var tela = Telas.Abrir("ApresentacaoMapaShape", new DispositivoFertil { Doses = [120] }, navegacao, new[] { new ConfiguracaoProdutoDoses("Ureia", [], arquivo) });
+        var modelo = (ModeloApresentacaoMapaShape)tela.DataContext!;
+        for (var i = 0; i < 100 && modelo.ValorAplicacao == "-"; i++)
+        {
+            await Task.Delay(10);
+            Dispatcher.UIThread.RunJobs();
+        }
+        var mapa = tela.GetVisualDescendants().OfType<Mapa3DLightComponent>().Single();
+
+        Assert.Equal($"{100f:F1}", modelo.ValorAplicacao);
+        Assert.Equal(("Ureia", 120f), modelo.ProdutosPersonalizados.Select(p => (p.Nome, p.Alvo)).Single());
+        Assert.Equal(3, mapa.Mensagens.Values.Single().Poligonos.Count);
+        Assert.Equal(2, mapa.Mensagens.Values.Single().Cores!.Distinct().Count());
+        modelo.Anterior.Execute(null);
+        Assert.Equal($"{100f:F1}", modelo.ValorAplicacao);
+        modelo.Proximo.Execute(null);
+        modelo.Proximo.Execute(null);
+        Assert.Equal($"{150f:F1}", modelo.ValorAplicacao);
+
+        modelo.ShowAplicacaoSingular.Execute(null);
+        Assert.Single(mapa.Mensagens.Values.Single().Cores!.Distinct());
+        modelo.Voltar.Execute(null);
+        Assert.Equal($"{150f:F1}", navegacao.Resultado);
+        modelo.ShowAplicacaoEspacial.Execute(null);
+        modelo.Voltar.Execute(null);
+        Assert.Equal("zonas.shp", navegacao.Resultado);
+    }
 }

@@ -17,7 +17,15 @@ internal sealed class Navegacao : INavegacao
 
     public void Abrir(string pagina, object? parametro = null) => Abertas.Add((pagina, parametro));
 
+    public object? Resultado { get; private set; }
+
     public void Voltar() => Voltas++;
+
+    public void Retornar(object? resultado)
+    {
+        Resultado = resultado;
+        Voltar();
+    }
 }
 
 /// <summary>Opens the module's screens as the host does.</summary>

@@ -8,4 +8,7 @@ public interface INavegacao
 
     /// <summary>Returns to the screen that was shown before this one.</summary>
     void Voltar();
+
+    /// <summary>Returns to the screen that opened this one, handing it this screen's result.</summary>
+    void Retornar(object? resultado);
 }

@@ -33,6 +33,9 @@ public sealed class DispositivoFertil
     /// <summary>The prescription: each product's zones, with their dose in kg/ha and corners in m.</summary>
     public IReadOnlyList<PrescricaoProduto> Prescricao { get; init; } = [];
 
+    /// <summary>A shapefile of prescribed zones (a numeric attribute holds each zone's dose), beside the readings file.</summary>
+    public string? ArquivoShape { get; init; }
+
     /// <summary>Working width of the machine, in m.</summary>
     public float LarguraTrabalho { get; init; } = 12;
 

@@ -54,7 +54,7 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // This is an iterator, so none of these registrations exist until the base constructor
         // enumerates the sequence passed through WithAbstractions.
         yield return CreateTransient<ApresentacaoMapaDoseTeorica>();
-        // yield return CreateTransient<ApresentacaoMapaShape>(); // not built yet
+        yield return CreateTransient<ApresentacaoMapaShape>();
         // yield return CreateTransient<ApresentacaoMapaTrabalho>(); // not built yet
         yield return CreateTransient<ApresentacaoRelatorioTrabalho>();
     }
