@@ -93,6 +93,12 @@ namespace CompiledAvaloniaXaml
         public static IDataTemplate PopUpImportarArquivos2P { get; } =
             new FuncDataTemplate<object?>((_, _) => (Control)ViewBuilderClosure.Build2(null!), false);
 
+        /// <summary>The namespace information of ApresentacaoMapaTrabalho's builders.</summary>
+        internal static class ad
+        {
+            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
+        }
+
         private static class ServiceSingletons
         {
             public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;

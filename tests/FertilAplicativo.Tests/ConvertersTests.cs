@@ -3,6 +3,7 @@ using Avalonia.Collections;
 using Avalonia.Media;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter;
 using Solribex.Maquina.Controladores.ControladorFertil.Apresentacao.Converters;
+using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
 using Solribex.Mathematics.Model.Dimensions.Area;
 using Solribex.Mathematics.Model.Dimensions.Mass;
 using Solribex.Mathematics.Model.Dimensions.Speed;
@@ -74,9 +75,9 @@ public sealed class ConvertersTests
     public void Sensor_error_is_visible_only_for_the_normal_dose_under_the_deviation_legend()
     {
         var c = new SensorErroDoseVisibilityConverter();
-        Assert.Equal(true, c.Convert(["Normal", "Desvio padrão"], typeof(bool), null!, C));
-        Assert.Equal(false, c.Convert(["Normal", "Outra"], typeof(bool), null!, C));
-        Assert.Equal(false, c.Convert(["Normal"], typeof(bool), null!, C));
+        Assert.Equal(true, c.Convert([StringsFertil.ErroDaDoseNormal, StringsFertil.LegendaDesvioPadrao], typeof(bool), null!, C));
+        Assert.Equal(false, c.Convert([StringsFertil.ErroDaDoseNormal, "Outra"], typeof(bool), null!, C));
+        Assert.Equal(false, c.Convert([StringsFertil.ErroDaDoseNormal], typeof(bool), null!, C));
     }
 
     [Fact]

@@ -91,4 +91,55 @@ public sealed class MapasTests
         modelo.Voltar.Execute(null);
         Assert.Equal("zonas.shp", navegacao.Resultado);
     }
+
+    [AvaloniaFact]
+    public async Task Work_map_follows_the_pass_and_the_chosen_product_sensor_and_legend()
+    {
+        var dispositivo = new DispositivoFertil
+        {
+            Doses = [100, 50],
+            Leituras = [.. Enumerable.Range(0, 5).Select(i => new LeituraFertil(Velocidade: 8 + i, DosesReais: [100 + 5 * i, 40 + i], X: 0, Y: 10 * i))],
+        };
+        foreach (var _ in Enumerable.Range(0, 4))
+            dispositivo.Avancar();
+        var tela = Telas.Abrir("ApresentacaoMapaTrabalho", dispositivo, new Navegacao(), new IdentidadeTipoControladorFertil(2));
+        var modelo = (ModeloApresentacaoMapaTrabalho)tela.DataContext!;
+        await Task.Delay(50);
+        Dispatcher.UIThread.RunJobs();
+        var mapa = tela.GetVisualDescendants().OfType<Mapa3DLightComponent>().Single();
+        (double, double) Faixa() => (modelo.ItensLegenda[0].ValorInicial, modelo.ItensLegenda[^1].ValorFinal);
+
+        Assert.Equal(["Produto 1", "Produto 2"], modelo.Produtos);
+        Assert.Equal(5, modelo.ItensLegenda.Count);
+        Assert.Equal((100, 120), Faixa());
+        Assert.Equal(4, mapa.Mensagens.Values.Single().Poligonos.Count);
+        Assert.Equal(modelo.ItensLegenda[1].Cor, mapa.Mensagens.Values.Single().Cores![0]);
+
+        var combos = tela.GetVisualDescendants().OfType<Solribex.Apresentacao.Avalonia.Inputs.VComboBox>().ToList();
+        combos[0].SelectedItem = "Produto 2";
+        Assert.Equal((40, 44), Faixa());
+        combos[1].SelectedItem = modelo.Sensores.Single(s => s == Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.StringsFertil.ErroDaDoseNormal);
+        Assert.Equal((-20, -12), Faixa());
+        combos[2].SelectedItem = modelo.Legendas[1];
+        Assert.InRange(modelo.ItensLegenda.Count, 2, 4);
+        Assert.Equal((-20, -12), Faixa());
+    }
+
+    [AvaloniaFact]
+    public async Task Work_map_without_positions_shows_an_error_and_goes_back_when_closed()
+    {
+        var navegacao = new Navegacao();
+        var tela = Telas.Abrir("ApresentacaoMapaTrabalho", new DispositivoFertil { Doses = [100] }, navegacao);
+        var popup = tela.GetVisualDescendants().OfType<Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost>().Single();
+        for (var i = 0; i < 100 && !popup.IsOpen; i++)
+        {
+            await Task.Delay(10);
+            Dispatcher.UIThread.RunJobs();
+        }
+        Assert.True(popup.IsOpen);
+        popup.CloseDialogCommand.Execute(null);
+        await Task.Delay(10);
+        Dispatcher.UIThread.RunJobs();
+        Assert.Equal(1, navegacao.Voltas);
+    }
 }

@@ -17,6 +17,9 @@ public class VComboBox : ComboBox
 
     protected override Type StyleKeyOverride => typeof(ComboBox);
 
+    /// <summary>The border while the list is open.</summary>
+    public Thickness OpenedBorderThickness { get; set; }
+
     public static readonly StyledProperty<double> IconSizeProperty =
         AvaloniaProperty.Register<VComboBox, double>(nameof(IconSize));
 

@@ -1,6 +1,7 @@
 // Stand-in: the maker's dialog host. Shows its content; OpenDialogCommand lays the dialog, built
 // from DialogContentTemplate with the command's parameter, over it and over its siblings, and
-// CloseDialogCommand (or a tap outside the dialog) takes it away.
+// CloseDialogCommand (or a tap outside the dialog) takes it away. Show opens a message dialog (title,
+// text, OK) in the host of the given Identifier and completes when it is closed.
 using System.Windows.Input;
 using Avalonia;
 using Avalonia.Controls;
@@ -8,6 +9,7 @@ using Avalonia.Controls.Presenters;
 using Avalonia.Controls.Templates;
 using Avalonia.Layout;
 using Avalonia.Media;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.Models;
 
 namespace Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 
@@ -52,7 +54,58 @@ public class DialogHost : ContentControl
     {
         base.OnPropertyChanged(change);
         if (change.Property == IsOpenProperty)
+        {
             ZIndex = IsOpen ? int.MaxValue : 0;
+            if (!IsOpen)
+                fechado?.TrySetResult();
+        }
+    }
+
+    private static readonly List<DialogHost> Abertos = [];
+    private TaskCompletionSource? fechado;
+
+    /// <summary>The name Show finds this host by.</summary>
+    public string? Identifier { get; set; }
+
+    public static Task Show(DialogType dialogType, PopupConfigParams message, string dialogIdentifier, object? p4, object? p5)
+    {
+        var host = Abertos.First(h => h.Identifier == dialogIdentifier);
+        var ok = new Button { Content = "OK", Width = message.ButtonWidth, Height = message.ButtonHeight, FontSize = message.ButtonTextFontSize, HorizontalAlignment = HorizontalAlignment.Center };
+        ok.Click += (_, _) => host.IsOpen = false;
+        host.dialogo.ContentTemplate = null;
+        host.dialogo.Content = new Border
+        {
+            Width = message.BorderWidth,
+            Height = message.BorderHeight,
+            CornerRadius = message.BorderCornerRadius,
+            Background = dialogType == DialogType.Error ? Brushes.DarkRed : Brushes.Black,
+            Padding = new Thickness(20),
+            Child = new StackPanel
+            {
+                Spacing = 20,
+                Children =
+                {
+                    new TextBlock { Text = message.TitleText, FontSize = message.TitleTextFontSize, Foreground = message.TitleTextForeground },
+                    new TextBlock { Text = message.ContentText, FontSize = message.ContentTextFontSize, Foreground = message.ContentTextForeground, TextWrapping = TextWrapping.Wrap },
+                    ok,
+                },
+            },
+        };
+        host.fechado = new TaskCompletionSource();
+        host.IsOpen = true;
+        return host.fechado.Task;
+    }
+
+    protected override void OnAttachedToVisualTree(VisualTreeAttachmentEventArgs e)
+    {
+        base.OnAttachedToVisualTree(e);
+        Abertos.Add(this);
+    }
+
+    protected override void OnDetachedFromVisualTree(VisualTreeAttachmentEventArgs e)
+    {
+        base.OnDetachedFromVisualTree(e);
+        Abertos.Remove(this);
     }
 
     public IDataTemplate? DialogContentTemplate
@@ -79,4 +132,10 @@ public class DialogHost : ContentControl
 
         public void Execute(object? parameter) => executar(parameter);
     }
+}
+
+public enum DialogType
+{
+    Info,
+    Error,
 }

@@ -22,6 +22,18 @@ public class UserControl<TModelo> : global::Avalonia.Controls.UserControl, IApre
 
     public object? Parametro { get; set; }
 
+    public static readonly global::Avalonia.DirectProperty<UserControl<TModelo>, TModelo?> ModeloScopoProperty =
+        global::Avalonia.AvaloniaProperty.RegisterDirect<UserControl<TModelo>, TModelo?>(nameof(ModeloScopo), c => c.ModeloScopo);
+
+    /// <summary>The view model, for bindings that reach the screen from inside its templates.</summary>
+    public TModelo? ModeloScopo => DataContext is TModelo modelo ? modelo : default;
+
+    protected override void OnDataContextChanged(EventArgs e)
+    {
+        base.OnDataContextChanged(e);
+        RaisePropertyChanged(ModeloScopoProperty, default, ModeloScopo);
+    }
+
     Type IApresentacao.TipoModelo => typeof(TModelo);
 
     object? IApresentacao.Modelo

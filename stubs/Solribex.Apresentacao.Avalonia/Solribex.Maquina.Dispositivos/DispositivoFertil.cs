@@ -89,7 +89,8 @@ public sealed class DispositivoFertil
 
 /// <summary>
 /// One reading of the devices: speed in km/h, areas in ha, rate in ha/h, time in s, distance to
-/// the guidance line in cm, the index of the line followed and the position (X east, Y north) in m.
+/// the guidance line in cm, the index of the line followed, the position (X east, Y north) in m
+/// and the spreader's RPM.
 /// </summary>
 public sealed record LeituraFertil(
     float Velocidade = 0,
@@ -104,7 +105,8 @@ public sealed record LeituraFertil(
     int Linha = 0,
     float AreaEstimada = 0,
     float X = 0,
-    float Y = 0)
+    float Y = 0,
+    float Rpm = 0)
 {
     public IReadOnlyList<float> DosesReais { get; init; } = DosesReais ?? [];
 

@@ -18,64 +18,21 @@ using Avalonia.Markup.Xaml.MarkupExtensions;
 using Avalonia.Markup.Xaml.XamlIl.Runtime;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
+using CompiledAvaloniaXaml;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloCamera.ModeloApresentacao;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloGrafica.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.ComponenteDosador.ModeloApresentacao;
-using Solribex.Maquina.Mensagens;
-using Solribex.Apresentacao.Avalonia.Extensions;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Apresentacao.Avalonia.TemplateMarkupExtensions;
-using Solribex.Maquina.Apresentacao.Avalonia.ControlesComuns.BarraSuperior;
-using Solribex.Maquina.Apresentacao.Avalonia.ModuloApresentacao.ControlesCustomizados.Mapa3DLight.BarraLateral;
-using Solribex.Maquina.Apresentacao.Avalonia.ModuloApresentacao.ControlesCustomizados.Mapa3DLight.ListaComandos;
-using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Model;
-using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Resources;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloCamera.Apresentacao;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloCamera.ModeloApresentacao.Customizados;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloGrafica.Apresentacao;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloGrafica.Apresentacao.Model;
-using Solribex.Maquina.Controladores.ControladorFertil.ModuloGrafica.ModeloApresentacao.Customizados;
-using Solribex.Maquina.Controladores.ControladorNavegacao.ModuloChat.ModeloApresentacao;
-using Solribex.Maquina.Controladores.ControladorNavegacao.ModuloNavegacao.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Apresentacao.ControlesCustomizados.ListaVariaveisRapidas.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Apresentacao.Resource;
-using Solribex.Maquina.Embarcado.Componentes.Apresentacao.ViewModel.FabricaComponenteApresentacao.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Apresentacao.ViewModel.ListenerMensagemJanela.ModeloApresentacao;
-using Solribex.Maquina.Embarcado.Componentes.Apresentacao.ViewModel.NotificacaoPagina.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.BarrasLaterais.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.DropQuadrado.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.EditorLadoCoordenada.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.EditorQuadrado.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.EditorQuadradoCoordenada.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.EstadoClick.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Customizados.Objetiva.ModeloApresentacao;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Resource;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
-public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorFertil>
+public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorFertil, Void>
 {
-    /// <summary>
-    /// These suppressions cover only the constructor below, so trimming (IL2026) and dynamic-code
-    /// (IL3050) warnings from calls it reaches are silenced at build time rather than reported.
-    /// </summary>
-    [UnconditionalSuppressMessage("Trimming", "IL2026:RequiresUnreferencedCode",
-        Justification = "Preview-only.")]
-    [UnconditionalSuppressMessage("Trimming", "IL3050:RequiresDynamicCode",
-        Justification = "Preview-only.")]
+    /// <summary>A replacement for the tree builder; none is set, so BuildViewTree builds the screen.</summary>
+    private static Action<ApresentacaoMapaTrabalho>? cf;
 
-    public ApresentacaoMapaTrabalho()
-    {
-        this.InitializeComponent();
-    }
+    private void InitializeComponent() => PopulateTrampoline(this);
 
-    /// <summary>
-    /// Static entry point that fills an existing control instance; it never creates the control
-    /// itself.
-    /// </summary>
     private static void PopulateTrampoline(ApresentacaoMapaTrabalho controle)
     {
         // When cf is set it fully replaces the default build, and the early return keeps the tree

@@ -16,10 +16,6 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
     public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador.IdentidadeTipoControladorFertil, Void>
     {
 
-        public ApresentacaoMapaTrabalho()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds one legend row: colour swatch, "from value to value" rate range, two hidden

@@ -15,7 +15,6 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Threading;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
-using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.ControleFertil;
 using Solribex.Framework.Infraestrutura;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
@@ -79,9 +78,9 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         var selectedItem = comboBox.SelectedItem as string;
         if (selectedItem is null) return;
 
-        // A product change only refreshes the sensor; unlike a sensor change, it does not refresh
-        // the legend here.
+        // A product change refreshes the sensor and, like a sensor change, the legend.
         ModeloApresentacao.TaskAlterarSensor().NoSync();
+        ModeloApresentacao.TaskAlterarLegenda().NoSync();
     }
 
     /// <summary>

@@ -16,7 +16,6 @@ using Avalonia.Media.Immutable;
 using Avalonia.Styling;
 using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia.Buttons;
-using Solribex.Apresentacao.Avalonia.Converters;
 using Solribex.Apresentacao.Avalonia.Headers;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.PopUp;
@@ -24,46 +23,13 @@ using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
 using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Apresentacao.Mapa3DLight.Avalonia;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloFertil.TiposControlador;
-using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioTentativa.ModuloBarra.LarguraBarra;
 using Solribex.Maquina.Controladores.AplicativoFertil.ModeloApresentacao;
 using Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao;
-using Solribex.Maquina.ControladoresEmbarcado.OperacaoMapa;
-using Solribex.Maquina.ControladoresEmbarcado.Sensores.Dados;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 
-public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorFertil>
+public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorFertil, Void>
 {
-    public ApresentacaoMapaTrabalho()
-    {
-        AvaloniaXamlLoader.Load(this);
-    }
-    
-    /// <summary>
-    /// These handlers run the model command with the model's current selection. If ModeloScopo or
-    /// the sub-model is still null, nothing executes. Marking the event handled keeps it from
-    /// bubbling to ancestors.
-    /// </summary>
-    public void SelectingProduto_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
-    {
-        // The command receives the model's selection rather than e.AddedItems, so it depends on
-        // the TwoWay binding having already written the new item back.
-        ModeloScopo?.ModeloProdutos?.SelectingProdutoCommand.Execute(ModeloScopo?.ModeloProdutos?.ProdutoSelecionado);
-        e.Handled = true;
-    }
-
-    public void SelectingLegenda_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
-    {
-        ModeloScopo?.ModeloLegenda?.SelectingLegendaCommand.Execute(ModeloScopo?.ModeloLegenda?.LegendaSelecionada);
-        e.Handled = true;
-    }
-
-    public void SelectingSensor_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
-    {
-        ModeloScopo?.ModeloSensor?.SelectingSensorCommand.Execute(ModeloScopo?.ModeloSensor?.SensorSelecionado);
-        e.Handled = true;
-    }
-
     /// <summary>
     /// Builds the whole visual tree in code. Resources must be registered before any helper below
     /// calls FindResource, because the icon and button builders resolve them immediately.
@@ -77,16 +43,16 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         var recursos = (ResourceDictionary)view.Resources;
         // Deferred entries run their factory on first lookup only, so icons and converters not
         // used on screen are never built.
-        recursos.AddDeferred("IconeErro", _ => BuildIconeErro(serviceProvider));
-        recursos.AddDeferred("IconeCentralizarView", _ => BuildIconeCentralizarView(serviceProvider));
-        recursos.AddDeferred("IconeZoomIn", _ => BuildIconeZoomIn(serviceProvider));
-        recursos.AddDeferred("IconeZoomOut", _ => BuildIconeZoomOut(serviceProvider));
-        recursos.AddDeferred("IconeVelocidade", _ => BuildIconeVelocidade(serviceProvider));
-        recursos.AddDeferred("IconeDoseReal", _ => BuildIconeDoseReal(serviceProvider));
-        recursos.AddDeferred("IconeRPM", _ => BuildIconeRPM(serviceProvider));
-        recursos.AddDeferred("ConverterColorToBrush", _ => BuildConverterColorToBrush(serviceProvider));
-        recursos.AddDeferred("SensorErroDoseVisibilityConverter", _ => BuildSensorErroDoseVisibilityConverter(serviceProvider));
-        recursos.AddDeferred("SensorToUnitConverter", _ => BuildSensorToUnitConverter(serviceProvider));
+        recursos.AddDeferred("IconeErro", _ => XamlClosure_9.BuildBlockedIcon(serviceProvider));
+        recursos.AddDeferred("IconeCentralizarView", _ => XamlClosure_9.BuildMoveIcon(serviceProvider));
+        recursos.AddDeferred("IconeZoomIn", _ => XamlClosure_9.BuildPlusIcon(serviceProvider));
+        recursos.AddDeferred("IconeZoomOut", _ => XamlClosure_9.BuildMinusIcon(serviceProvider));
+        recursos.AddDeferred("IconeVelocidade", _ => XamlClosure_9.BuildGaugeIcon(serviceProvider));
+        recursos.AddDeferred("IconeDoseReal", _ => XamlClosure_9.BuildClipboardIcon(serviceProvider));
+        recursos.AddDeferred("IconeRPM", _ => XamlClosure_9.BuildImageIcon(serviceProvider));
+        recursos.AddDeferred("ConverterColorToBrush", _ => XamlClosure_9.BuildColorToBrushConverter(serviceProvider));
+        recursos.AddDeferred("SensorErroDoseVisibilityConverter", _ => XamlClosure_9.BuildSensorErroDoseVisibilityConverter(serviceProvider));
+        recursos.AddDeferred("SensorToUnitConverter", _ => XamlClosure_9.BuildSensorToUnitConverter(serviceProvider));
 
         // This style only applies to Buttons carrying the "OpcoesMapa" class. The map buttons
         // built below are VButtons with their own colours and size.
@@ -319,7 +285,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
                 {
                     Background = new ImmutableSolidColorBrush(0xFF040404),
                     BorderBrush = new ImmutableSolidColorBrush(0xFF5DE4FF),
-                    Opacity = 50,
+                    Opacity = 0.5,
                     CornerRadius = new CornerRadius(12),
                     BorderThickness = new Thickness(4),
                     HorizontalAlignment = HorizontalAlignment.Center,
@@ -407,7 +373,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
             VerticalAlignment = VerticalAlignment.Top,
             HorizontalAlignment = HorizontalAlignment.Left,
             VIsDescriptionVisible = false,
-            ItemTemplate = new FuncDataTemplate<object>((_, _) => (Control)BuildLegendaItemTemplate(serviceProvider)),
+            ItemTemplate = new FuncDataTemplate<object>((_, _) => (Control)XamlClosure_9.BuildTextBlockContent(serviceProvider)),
         };
         comboLegendas.SelectionChanged += view.SelectingLegenda_OnSelectionChanged;
 
@@ -472,7 +438,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
                         Background = new ImmutableSolidColorBrush(0x00FFFFFF),
                         HorizontalAlignment = HorizontalAlignment.Stretch,
                         [!ItemsControl.ItemsSourceProperty] = new Binding("ItensLegenda"),
-                        ItemTemplate = new FuncDataTemplate<object>((_, _) => (Control)BuildItemLegendaTemplate(serviceProvider)),
+                        ItemTemplate = new FuncDataTemplate<object>((_, _) => view.CriarLinhaLegenda()),
                     },
                 },
             }
@@ -519,7 +485,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
 
         var botaoVoltar = new VButton
         {
-            [!Button.CommandProperty] = new Binding("VoltarCommand"),
+            [!Button.CommandProperty] = new Binding("ComandoVoltar"),
             FontFamily = new FontFamily("Roboto"),
             [Grid.RowProperty] = 1,
             Height = 70,

@@ -50,6 +50,14 @@ public static class StringsFertil
     public static string TituloDoseTeorica => Get();
     public static string TituloDoseSensores => Get();
     public static string Salvar => Get();
+    public static string MapaSemPassada => Get();
+    public static string Mapa => Get();
+    public static string Carregando => Get();
+    public static string Velocidade => Get();
+    public static string LegendaSensores => Get();
+    public static string Intervalo => Get();
+    public static string Ate => Get();
+    public static string Rpm => Get();
     public static string Aguarde => Get();
     public static string MapaTaxaVariada => Get();
     public static string InformacaoDose => Get();

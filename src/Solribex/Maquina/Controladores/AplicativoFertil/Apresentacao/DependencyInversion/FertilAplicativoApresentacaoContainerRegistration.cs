@@ -55,7 +55,7 @@ public sealed class FertilAplicativoApresentacaoContainerRegistration : Immutabl
         // enumerates the sequence passed through WithAbstractions.
         yield return CreateTransient<ApresentacaoMapaDoseTeorica>();
         yield return CreateTransient<ApresentacaoMapaShape>();
-        // yield return CreateTransient<ApresentacaoMapaTrabalho>(); // not built yet
+        yield return CreateTransient<ApresentacaoMapaTrabalho>();
         yield return CreateTransient<ApresentacaoRelatorioTrabalho>();
     }
 }
