@@ -33,15 +33,6 @@ public sealed class GuiaTests
         };
     }
 
-    private static async Task Esperar(Func<bool> condicao)
-    {
-        for (var i = 0; i < 100 && !condicao(); i++)
-        {
-            await Task.Delay(10);
-            Dispatcher.UIThread.RunJobs();
-        }
-    }
-
     [AvaloniaTheory]
     [InlineData("ApresentacaoConfiguracaoHidraulico1PGuia")]
     [InlineData("ApresentacaoConfiguracaoPosicional2PGuia")]
@@ -78,7 +69,7 @@ public sealed class GuiaTests
         popup.OpenDialogCommand.Execute(null);
         mais[0].Command!.Execute(null);
         carregar.Command!.Execute(null);
-        await Esperar(() => !popup.IsOpen);
+        await Telas.Esperar(() => !popup.IsOpen);
         Assert.False(popup.IsOpen);
         Assert.Equal("AB 1", indicadores.Valor3);
         Assert.True(tela.GetVisualDescendants().OfType<MenuDireitaGuia>().Single().MenuDireitaEnabled);

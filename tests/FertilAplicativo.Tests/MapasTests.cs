@@ -66,11 +66,7 @@ public sealed class MapasTests
         var navegacao = new Navegacao();
         var tela = Telas.Abrir("ApresentacaoMapaShape", new DispositivoFertil { Doses = [120] }, navegacao, new[] { new ConfiguracaoProdutoDoses("Ureia", [], arquivo) });
         var modelo = (ModeloApresentacaoMapaShape)tela.DataContext!;
-        for (var i = 0; i < 100 && modelo.ValorAplicacao == "-"; i++)
-        {
-            await Task.Delay(10);
-            Dispatcher.UIThread.RunJobs();
-        }
+        await Telas.Esperar(() => modelo.ValorAplicacao != "-");
         var mapa = tela.GetVisualDescendants().OfType<Mapa3DLightComponent>().Single();
 
         Assert.Equal($"{100f:F1}", modelo.ValorAplicacao);
@@ -131,11 +127,7 @@ public sealed class MapasTests
         var navegacao = new Navegacao();
         var tela = Telas.Abrir("ApresentacaoMapaTrabalho", new DispositivoFertil { Doses = [100] }, navegacao);
         var popup = tela.GetVisualDescendants().OfType<Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost>().Single();
-        for (var i = 0; i < 100 && !popup.IsOpen; i++)
-        {
-            await Task.Delay(10);
-            Dispatcher.UIThread.RunJobs();
-        }
+        await Telas.Esperar(() => popup.IsOpen);
         Assert.True(popup.IsOpen);
         popup.CloseDialogCommand.Execute(null);
         await Task.Delay(10);

@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Avalonia.Threading;
 using Avalonia.VisualTree;
 using Microsoft.Extensions.DependencyInjection;
 using Solribex.Apresentacao.Avalonia.Preview;
@@ -42,6 +43,16 @@ internal static class Telas
             tela.TipoModelo, parametro is null ? [] : [parametro]);
         new Window { Width = 1280, Height = 800, Content = tela }.Show();
         return (Control)tela;
+    }
+
+    /// <summary>Runs the UI's jobs until the condition holds, for at most a second.</summary>
+    public static async Task Esperar(Func<bool> condicao)
+    {
+        for (var i = 0; i < 100 && !condicao(); i++)
+        {
+            await Task.Delay(10);
+            Dispatcher.UIThread.RunJobs();
+        }
     }
 
     public static T Parte<T>(Control tela, string nome) where T : Control =>

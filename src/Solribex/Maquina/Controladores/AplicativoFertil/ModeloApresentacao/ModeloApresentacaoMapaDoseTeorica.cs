@@ -21,6 +21,7 @@ public sealed class ModeloApresentacaoMapaDoseTeorica : ModeloBase
     public const int Faixas = 5;
 
     private readonly ConfiguracaoProdutoDoses produto;
+    private readonly IReadOnlyList<Color> coresZonas;
     private IMapa3DLight? mapa;
 
     public ModeloApresentacaoMapaDoseTeorica(DispositivoFertil dispositivo, INavegacao navegacao, ConfiguracaoProdutoDoses[]? produtos = null)
@@ -41,6 +42,7 @@ public sealed class ModeloApresentacaoMapaDoseTeorica : ModeloBase
             })];
         Dose = produto.Zonas.Count == 0 ? 0 : (float)(produto.Zonas.Sum(z => z.Dose * z.Area) / area);
         Cor = ConfiguracaoProdutoDoses.CorDaDose(Dose, minima, maxima);
+        coresZonas = [.. produto.Zonas.Select(z => ConfiguracaoProdutoDoses.CorDaDose(z.Dose, minima, maxima))];
         ComandoZoomIn = new Comando(() => mapa?.Zoom(1.25));
         ComandoZoomOut = new Comando(() => mapa?.Zoom(0.8));
         ComandoCentralizarView = new Comando(() => mapa?.Centralizar());
@@ -68,12 +70,8 @@ public sealed class ModeloApresentacaoMapaDoseTeorica : ModeloBase
             mapa = value;
             BordaBloqueioExibida = true;
             Notificar(nameof(BordaBloqueioExibida));
-            var doses = produto.Zonas.Select(z => z.Dose).DefaultIfEmpty().ToList();
             mapa?.ReceberMensagem(MensagemMapa3DLight.GetMensagemMapa(NomeMapas.MapaAreaAplicada, "DoseTeorica", [], 0, [],
-                [.. produto.Zonas.Select(z => z.Pontos)], 1) with
-            {
-                Cores = [.. produto.Zonas.Select(z => ConfiguracaoProdutoDoses.CorDaDose(z.Dose, doses.Min(), doses.Max()))],
-            });
+                [.. produto.Zonas.Select(z => z.Pontos)], 1) with { Cores = coresZonas });
             BordaBloqueioExibida = false;
             Notificar(nameof(BordaBloqueioExibida));
         }

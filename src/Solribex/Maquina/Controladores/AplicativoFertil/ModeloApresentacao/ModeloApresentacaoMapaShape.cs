@@ -121,10 +121,11 @@ public sealed class ModeloApresentacaoMapaShape : ModeloBase
     private void Desenhar()
     {
         var (minima, maxima) = (valores.DefaultIfEmpty().Min(), valores.DefaultIfEmpty().Max());
+        var escolhida = Cor;
         mapa?.ReceberMensagem(MensagemMapa3DLight.GetMensagemMapa(NomeMapas.MapaAreaAplicada, "Shape", [], 0, [],
             [.. zonas.Select(z => z.Pontos)], 1) with
         {
-            Cores = [.. zonas.Select(z => singular ? Cor : ConfiguracaoProdutoDoses.CorDaDose(z.Dose, minima, maxima))],
+            Cores = [.. zonas.Select(z => singular ? escolhida : ConfiguracaoProdutoDoses.CorDaDose(z.Dose, minima, maxima))],
         });
     }
 }

@@ -49,7 +49,7 @@ public sealed class ModeloApresentacaoMapaTrabalho : ModeloBase
 
     public bool Carregando { get; private set; }
 
-    public IReadOnlyList<string> Produtos { get; }
+    public string[] Produtos { get; }
 
     public string? ProdutoSelecionado { get; set; }
 
@@ -100,7 +100,7 @@ public sealed class ModeloApresentacaoMapaTrabalho : ModeloBase
 
     public ICommand ComandoVoltar { get; }
 
-    private int Produto => Math.Max(0, Produtos.ToList().IndexOf(ProdutoSelecionado ?? ""));
+    private int Produto => Math.Max(0, Array.IndexOf(Produtos, ProdutoSelecionado));
 
     private IEnumerable<LeituraFertil> Passada => dispositivo.Leituras.Take(dispositivo.Indice + 1);
 
