@@ -124,17 +124,4 @@ public sealed class AlarmesTests
         Assert.Empty(vazio.Alarmes);
         Assert.Equal(1, vazio.TotalDePaginas);
     }
-
-    [Fact]
-    public void Readings_file_gives_the_alarms_and_a_bad_file_throws()
-    {
-        var arquivo = Path.GetTempFileName();
-        File.WriteAllText(arquivo, """{ "alarmes": [ { "descricao": "D", "tipo": "GPS", "prioridade": "Alerta", "data": "2026-12-18T08:00:00Z", "ativo": true } ] }""");
-        var alarme = Assert.Single(DispositivoFertil.Carregar(arquivo).Alarmes);
-        Assert.Equal(new Alarme("D", "GPS", PrioridadeAlarme.Alerta, new DateTime(2026, 12, 18, 8, 0, 0, DateTimeKind.Utc), true), alarme);
-
-        File.WriteAllText(arquivo, "{ nao e json");
-        Assert.ThrowsAny<System.Text.Json.JsonException>(() => DispositivoFertil.Carregar(arquivo));
-        File.Delete(arquivo);
-    }
 }

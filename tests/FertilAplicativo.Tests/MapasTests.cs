@@ -62,7 +62,7 @@ public sealed class MapasTests
         var fabrica = new NetTopologySuite.Geometries.GeometryFactory();
         NetTopologySuite.IO.Esri.Shapefile.WriteAllFeatures([.. new[] { 150.0, 100, 150 }.Select((dose, i) => (NetTopologySuite.Features.IFeature)new NetTopologySuite.Features.Feature(
             fabrica.CreatePolygon([new(i * 10, 0), new(i * 10 + 10, 0), new(i * 10 + 10, 10), new(i * 10, 0)]),
-            new NetTopologySuite.Features.AttributesTable { { "DOSE", dose } }))], arquivo);
+            new NetTopologySuite.Features.AttributesTable { { "NOME", $"Z{i}" }, { "DOSE", dose } }))], arquivo);
         var navegacao = new Navegacao();
         var tela = Telas.Abrir("ApresentacaoMapaShape", new DispositivoFertil { Doses = [120] }, navegacao, new[] { new ConfiguracaoProdutoDoses("Ureia", [], arquivo) });
         var modelo = (ModeloApresentacaoMapaShape)tela.DataContext!;
@@ -116,6 +116,7 @@ public sealed class MapasTests
         Assert.Equal((40, 44), Faixa());
         combos[1].SelectedItem = modelo.Sensores.Single(s => s == Solribex.Maquina.Controladores.ControladorFertil.ModeloApresentacao.StringsFertil.ErroDaDoseNormal);
         Assert.Equal((-20, -12), Faixa());
+        Assert.Contains(tela.GetVisualDescendants().OfType<TextBlock>(), t => t.Text == "(%)");
         combos[2].SelectedItem = modelo.Legendas[1];
         Assert.InRange(modelo.ItensLegenda.Count, 2, 4);
         Assert.Equal((-20, -12), Faixa());

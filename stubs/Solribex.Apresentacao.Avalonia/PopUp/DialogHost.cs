@@ -1,7 +1,8 @@
 // Stand-in: the maker's dialog host. Shows its content; OpenDialogCommand lays the dialog, built
 // from DialogContentTemplate with the command's parameter, over it and over its siblings, and
 // CloseDialogCommand (or a tap outside the dialog) takes it away. Show opens a message dialog (title,
-// text, OK) in the host of the given Identifier and completes when it is closed.
+// text, OK) in the host of the given Identifier attached last (the screen on top) and completes
+// when it is closed.
 using System.Windows.Input;
 using Avalonia;
 using Avalonia.Controls;
@@ -69,7 +70,7 @@ public class DialogHost : ContentControl
 
     public static Task Show(DialogType dialogType, PopupConfigParams message, string dialogIdentifier, object? p4, object? p5)
     {
-        var host = Abertos.First(h => h.Identifier == dialogIdentifier);
+        var host = Abertos.Last(h => h.Identifier == dialogIdentifier);
         var ok = new Button { Content = "OK", Width = message.ButtonWidth, Height = message.ButtonHeight, FontSize = message.ButtonTextFontSize, HorizontalAlignment = HorizontalAlignment.Center };
         ok.Click += (_, _) => host.IsOpen = false;
         host.dialogo.ContentTemplate = null;

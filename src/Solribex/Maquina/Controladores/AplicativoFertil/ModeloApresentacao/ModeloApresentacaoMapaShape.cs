@@ -96,7 +96,8 @@ public sealed class ModeloApresentacaoMapaShape : ModeloBase
         mapa?.Centralizar();
 
         static float Dose(NetTopologySuite.Features.IAttributesTable atributos) =>
-            atributos.GetNames().Select(n => atributos[n]).OfType<IConvertible>().Select(v => (float?)Convert.ToSingle(v)).FirstOrDefault() ?? 0;
+            atributos.GetNames().Select(n => atributos[n]).OfType<IConvertible>()
+                .Where(v => v.GetTypeCode() is >= TypeCode.SByte and <= TypeCode.Decimal).Select(v => (float?)Convert.ToSingle(v)).FirstOrDefault() ?? 0;
     }
 
     private static IEnumerable<IReadOnlyList<Point>> Poligonos(Geometry geometria) =>

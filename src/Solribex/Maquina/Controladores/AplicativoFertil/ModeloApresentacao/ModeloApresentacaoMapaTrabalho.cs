@@ -25,6 +25,7 @@ public sealed class ModeloApresentacaoMapaTrabalho : ModeloBase
     private readonly DispositivoFertil dispositivo;
     private IMapa3DLight? mapa;
     private bool popupInformacoesVisivel;
+    private string sensorSelecionado;
     private List<double> valores = [];
 
     public ModeloApresentacaoMapaTrabalho(DispositivoFertil dispositivo, INavegacao navegacao, IdentidadeTipoControladorFertil? tipo = null)
@@ -55,7 +56,15 @@ public sealed class ModeloApresentacaoMapaTrabalho : ModeloBase
 
     public IReadOnlyList<string> Sensores { get; }
 
-    public string SensorSelecionado { get; set; }
+    public string SensorSelecionado
+    {
+        get => sensorSelecionado;
+        set
+        {
+            sensorSelecionado = value;
+            Notificar();
+        }
+    }
 
     public IReadOnlyList<string> Legendas { get; }
 

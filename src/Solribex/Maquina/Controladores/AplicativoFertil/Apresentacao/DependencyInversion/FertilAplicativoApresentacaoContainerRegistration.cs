@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Solribex.Infraestrutura.Dependency;
-// Waits for the work screens (issues 3 and 4), like the lines marked below.
 using Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Navegacao;
 
 namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.DependencyInversion;
