@@ -31,8 +31,9 @@ public partial class CompiledViewLoader
         {
             // Every named element is registered here so that ElementName bindings such as
             // "PART_barraDireita" can find it. When no scope comes from the provider, a fresh
-            // NameScope is used, so those lookups still resolve within this tree.
-            var nomes = serviceProvider?.GetService(typeof(INameScope)) as INameScope ?? new NameScope();
+            // NameScope is attached to the root below, so those lookups still resolve within
+            // this tree.
+            var nomes = serviceProvider?.GetService(typeof(INameScope)) as INameScope;
 
             #region Raiz
 
@@ -40,6 +41,8 @@ public partial class CompiledViewLoader
             // real screen. Aspect ratio is kept, so any leftover space shows as bars, not
             // stretching.
             var viewbox = new Viewbox();
+            if (nomes == null)
+                NameScope.SetNameScope(viewbox, nomes = new NameScope());
             Definir(viewbox, Viewbox.StretchProperty, Stretch.Uniform);
             Definir(viewbox, Viewbox.StretchDirectionProperty, StretchDirection.Both);
 

@@ -89,6 +89,7 @@ public sealed class ConvertersTests
         Assert.Equal([1, 2], vivo.Cast<int>());
         fonte.Insert(0, 0);
         Assert.Equal([0, 1], vivo.Cast<int>());
+        Assert.Same(vivo, c.Convert(fonte, typeof(object), "2", C));
         Assert.Equal([1], ((System.Collections.IEnumerable)c.Convert(new List<int> { 1, 2 }, typeof(object), "1", C)!).Cast<int>());
     }
 

@@ -379,7 +379,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
         private void ControleMapaExpanded(object? sender, RoutedEventArgs e)
         {
             this.controleSecoes.IsVisible = false;
-            this.menuDireitaGuia.MenuRealinharVisible = false;
+            this.menuDireitaGuia?.MenuRealinharVisible = false;
         }
 
         private void ControleMapaUnexpanded(object? sender, RoutedEventArgs e)
@@ -401,7 +401,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
         /// </summary>
         private void Mapa3DLightComponentTapped(object? sender, TappedEventArgs e)
         {
-            this.menuDireitaGuia.MenuDireitaVisible = false;
+            this.menuDireitaGuia?.MenuDireitaVisible = false;
         }
 
         /// <summary>

@@ -1,9 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized; // <<< Necessário para NotifyCollectionChangedEventHandler e NotifyCollectionChangedEventArgs
 using System.Globalization;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Avalonia.Data.Converters;
 
 
@@ -14,6 +16,9 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter
     /// </summary>
     public class TakeItemsConverter : IValueConverter
     {
+        // The live copy made for each source and count.
+        private readonly ConditionalWeakTable<INotifyCollectionChanged, Dictionary<int, ObservableCollection<object>>> copiasVivas = new();
+
         /// <summary>
         /// Aplica o filtro Take(N) à coleção.
         /// </summary>
@@ -36,6 +41,10 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter
             // Monta (ou remonta) a coleção retornada: ObservableCollection quando possível
             if (source is INotifyCollectionChanged incc)
             {
+                var copiasDaFonte = copiasVivas.GetOrCreateValue(incc);
+                if (copiasDaFonte.TryGetValue(count, out var existente))
+                    return existente;
+
                 // The initial snapshot must be taken before subscribing so the view gets items
                 // immediately.
                 var initial = source.Cast<object>().Take(count).ToList();
@@ -62,9 +71,10 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter
                     }
                 };
 
-                // The handler is never removed, so the source keeps each returned collection
-                // alive; every new Convert call on the same source adds another subscription.
+                // One handler per source and count: a binding that converts the same source
+                // again gets this copy back instead of adding another subscription.
                 incc.CollectionChanged += handler;
+                copiasDaFonte[count] = result;
                 return result;
             }
 
