@@ -40,11 +40,11 @@ namespace CompiledAvaloniaXaml
             var context = CreateContext(serviceProvider);
             context.RootObject = context.IntermediateRoot = styles;
             context.PushParent(styles);
-            PopulateStyles3(context, styles);
-            PopulateStyles4(context, styles);
-            PopulateStyles5(context, styles);
-            PopulateStyles(context, styles);
-            BuildStyles(context, styles);
+            PopulateStylesFertil1PSemGuia(context, styles);
+            PopulateStylesFertil2PSemGuia(context, styles);
+            PopulateStylesFertil3PSemGuia(context, styles);
+            PopulateStylesFertil1PComGuia(context, styles);
+            PopulateStylesFertil3PComGuia(context, styles);
             styles.Add(new Style(x => x.OfType<IndicadoresNavegacaoFertil>())
             {
                 Setters =
@@ -63,7 +63,7 @@ namespace CompiledAvaloniaXaml
         }
 
         /// <summary>The template of Fertil3PSemGuia, from its source Fertil3PSemGuia.axaml.</summary>
-        private static class XamlClosure_19
+        private static class Fertil3PSemGuiaBuilder
         {
             public static object BuildView(IServiceProvider serviceProvider)
             {
@@ -78,36 +78,20 @@ namespace CompiledAvaloniaXaml
         private partial class ViewBuilder
         {
             /// <summary>The import popup of Fertil1PComGuia, from its source Fertil1PComGuia.axaml.</summary>
-            public static object Build_1(IServiceProvider serviceProvider) =>
+            public static object BuildImportPopupTemplate(IServiceProvider serviceProvider) =>
                 new FuncDataTemplate<object?>((_, _) => ConstruirTemplate("Fertil1PComGuia.axaml"), false);
         }
 
         private partial class PageBuildClosure
         {
             /// <summary>The import popup of Fertil3PComGuia.</summary>
-            public static object Build_1(IServiceProvider serviceProvider) =>
-                new FuncDataTemplate<object?>((_, _) => (Control)BuildView(serviceProvider), false);
+            public static object BuildImportPopupTemplate(IServiceProvider serviceProvider) =>
+                new FuncDataTemplate<object?>((_, _) => (Control)BuildImportPopup(serviceProvider), false);
         }
 
         /// <summary>The import popup of Fertil2PComGuia, which the panel keeps under its key.</summary>
         public static IDataTemplate PopUpImportarArquivos2P { get; } =
-            new FuncDataTemplate<object?>((_, _) => (Control)ViewBuilderClosure.Build2(null!), false);
-
-        /// <summary>The namespace information of ApresentacaoMapaTrabalho's builders.</summary>
-        internal static class ad
-        {
-            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
-        }
-
-        private static class ServiceSingletons
-        {
-            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
-        }
-
-        private static class am
-        {
-            public static readonly IAvaloniaXamlIlXmlNamespaceInfoProvider Singleton = XmlNamespaceInfoProvider.Singleton;
-        }
+            new FuncDataTemplate<object?>((_, _) => (Control)ViewBuilderClosure.BuildImportPopup(null!), false);
 
         internal partial class XmlNamespaceInfoProvider
         {
@@ -158,51 +142,32 @@ namespace CompiledAvaloniaXaml
             public static IPropertyInfo AppliedAreaInfo() => Info("AreaAplicada", (IndicadoresFertil i) => i.AreaAplicada);
             public static IPropertyInfo WorkRateInfo() => Info("Rendimento", (IndicadoresFertil i) => i.Rendimento);
 
-            // The steps of Fertil1PComGuia.axaml.g.cs and of the import popup of Fertil3PComGuia.
-            public static IPropertyInfo abn() => Info("Guia", (ControladorVeiculoGuia g) => g.Guia);
-            public static IPropertyInfo abq() => Info("Distancia", (DadosGuia d) => d.Distancia);
-            public static IPropertyInfo abt() => Info("Configuracao", (ControladorVeiculoGuia g) => g.Configuracao);
-            public static IPropertyInfo abw() => Info("DistanciaEntrePontosBarraDeLuz", (ConfiguracaoGuia c) => c.DistanciaEntrePontosBarraDeLuz);
-            public static IPropertyInfo ada() => Info("Linhas", (ControladorVeiculoGuia g) => g.Linhas);
-            public static IPropertyInfo ade() => Info("LinhaAtual", (LinhasGuia l) => l.LinhaAtual);
-            public static IPropertyInfo adr() => Info("Vazio", (LinhasGuia l) => l.Vazio);
-            public static IPropertyInfo aee() => Info("ImportandoLinhas", (ControladorVeiculoGuia g) => g.ImportandoLinhas);
-            public static IPropertyInfo aby() => AlarmCommandInfo();
-            public static IPropertyInfo aca() => CalibrationCommandInfo();
-            public static IPropertyInfo acc() => DoseCommandInfo();
-            public static IPropertyInfo ace() => Comando("ComandoInformacaoGps", c => c.ComandoInformacaoGps);
-            public static IPropertyInfo acg() => SimulationCommandInfo();
-            public static IPropertyInfo aci() => TankCommandInfo();
-            public static IPropertyInfo ack() => BackCommandInfo();
-            public static IPropertyInfo adi() => CutCommandInfo();
-            public static IPropertyInfo adt() => StatusButtonCommandInfo();
-            public static IPropertyInfo ady() => SectionsCommandInfo();
-            public static IPropertyInfo acn() => MaxSpeedOwnerInfo();
-            public static IPropertyInfo acq() => MaxSpeedInfo();
-            public static IPropertyInfo acs() => SpeedOwnerInfo();
-            public static IPropertyInfo acv() => Info("Velocidade", (DadosNavegacaoFertil d) => d.Velocidade);
-            public static IPropertyInfo acy() => TimeOwnerInfo();
-            public static IPropertyInfo zx() => Info("AreaEstimada", (IndicadoresFertil i) => i.AreaEstimada);
-            public static IPropertyInfo zu() => AppliedAreaInfo();
-            public static IPropertyInfo aaj() => WorkRateInfo();
-            public static IPropertyInfo adg() => Info("TempoTotal", (IndicadoresFertil i) => i.TempoTotal);
-            public static IPropertyInfo adl() => ControllerStatusInfo();
-            public static IPropertyInfo ado() => CutActiveInfo();
-            public static IPropertyInfo adw() => StatusButtonActiveInfo();
-            public static IPropertyInfo aeb() => SectionsInfo();
+            // The steps of Fertil1PComGuia's template and of the import popup of Fertil3PComGuia.
+            public static IPropertyInfo GuideInfo() => Info("Guia", (ControladorVeiculoGuia g) => g.Guia);
+            public static IPropertyInfo DistanceInfo() => Info("Distancia", (DadosGuia d) => d.Distancia);
+            public static IPropertyInfo GuideSettingsInfo() => Info("Configuracao", (ControladorVeiculoGuia g) => g.Configuracao);
+            public static IPropertyInfo LightbarSpacingInfo() => Info("DistanciaEntrePontosBarraDeLuz", (ConfiguracaoGuia c) => c.DistanciaEntrePontosBarraDeLuz);
+            public static IPropertyInfo LinesInfo() => Info("Linhas", (ControladorVeiculoGuia g) => g.Linhas);
+            public static IPropertyInfo CurrentLineInfo() => Info("LinhaAtual", (LinhasGuia l) => l.LinhaAtual);
+            public static IPropertyInfo NoLinesInfo() => Info("Vazio", (LinhasGuia l) => l.Vazio);
+            public static IPropertyInfo ImportingLinesInfo() => Info("ImportandoLinhas", (ControladorVeiculoGuia g) => g.ImportandoLinhas);
+            public static IPropertyInfo GpsInfoCommandInfo() => Comando("ComandoInformacaoGps", c => c.ComandoInformacaoGps);
+            public static IPropertyInfo SpeedInfo() => Info("Velocidade", (DadosNavegacaoFertil d) => d.Velocidade);
+            public static IPropertyInfo EstimatedAreaInfo() => Info("AreaEstimada", (IndicadoresFertil i) => i.AreaEstimada);
+            public static IPropertyInfo TotalTimeInfo() => Info("TempoTotal", (IndicadoresFertil i) => i.TempoTotal);
 
             /// <summary>The target of a MultiBinding's parts.</summary>
-            public static object qg() => Visual.IsVisibleProperty;
+            public static object MultiBindingPartTarget() => Visual.IsVisibleProperty;
 
-            public static IPropertyInfo aas() => Info("DialogStrings", (ControladorVeiculoGuia g) => g.DialogStrings);
-            public static IPropertyInfo aau() => Info("BotaoMaisCommand", (ControladorVeiculoGuia g) => g.BotaoMaisCommand);
-            public static IPropertyInfo aax() => Info("DialogIsChecked", (ControladorVeiculoGuia g) => g.DialogIsChecked);
-            public static IPropertyInfo aaz() => Info("BotaoMenosCommand", (ControladorVeiculoGuia g) => g.BotaoMenosCommand);
-            public static IPropertyInfo abc() => Info("NomeArquivo", (ControladorVeiculoGuia g) => g.NomeArquivo);
-            public static IPropertyInfo abe() => Info("BotaoMais2Command", (ControladorVeiculoGuia g) => g.BotaoMais2Command);
-            public static IPropertyInfo abh() => Info("NameIsChecked", (ControladorVeiculoGuia g) => g.NameIsChecked);
-            public static IPropertyInfo abj() => Info("BotaoMenos2Command", (ControladorVeiculoGuia g) => g.BotaoMenos2Command);
-            public static IPropertyInfo abl() => Info("NavegacaoFertilCommand", (ControladorVeiculoGuia g) => g.NavegacaoFertilCommand);
+            public static IPropertyInfo DialogStringsInfo() => Info("DialogStrings", (ControladorVeiculoGuia g) => g.DialogStrings);
+            public static IPropertyInfo BotaoMaisCommandInfo() => Info("BotaoMaisCommand", (ControladorVeiculoGuia g) => g.BotaoMaisCommand);
+            public static IPropertyInfo DialogIsCheckedInfo() => Info("DialogIsChecked", (ControladorVeiculoGuia g) => g.DialogIsChecked);
+            public static IPropertyInfo BotaoMenosCommandInfo() => Info("BotaoMenosCommand", (ControladorVeiculoGuia g) => g.BotaoMenosCommand);
+            public static IPropertyInfo NomeArquivoInfo() => Info("NomeArquivo", (ControladorVeiculoGuia g) => g.NomeArquivo);
+            public static IPropertyInfo BotaoMais2CommandInfo() => Info("BotaoMais2Command", (ControladorVeiculoGuia g) => g.BotaoMais2Command);
+            public static IPropertyInfo NameIsCheckedInfo() => Info("NameIsChecked", (ControladorVeiculoGuia g) => g.NameIsChecked);
+            public static IPropertyInfo BotaoMenos2CommandInfo() => Info("BotaoMenos2Command", (ControladorVeiculoGuia g) => g.BotaoMenos2Command);
+            public static IPropertyInfo NavegacaoFertilCommandInfo() => Info("NavegacaoFertilCommand", (ControladorVeiculoGuia g) => g.NavegacaoFertilCommand);
         }
     }
 }

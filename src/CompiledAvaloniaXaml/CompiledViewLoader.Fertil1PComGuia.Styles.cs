@@ -15,7 +15,7 @@ namespace CompiledAvaloniaXaml
 {
     public partial class CompiledViewLoader
     {
-        public static void PopulateStyles(IServiceProvider serviceProvider, Styles root)
+        public static void PopulateStylesFertil1PComGuia(IServiceProvider serviceProvider, Styles root)
         {
             // Base URI against which the "Roboto" font family is resolved, so the font comes from
             // this assembly's assets.
@@ -47,7 +47,7 @@ namespace CompiledAvaloniaXaml
 
             Style fertilStyle = new Style();
             fertilStyle.Selector = Selectors.OfType(null, typeof(Fertil1PComGuia));
-            ((ResourceDictionary)fertilStyle.Resources).AddDeferred("PopUpImportarArquivos", _ => ViewBuilder.Build_1(serviceProvider));
+            ((ResourceDictionary)fertilStyle.Resources).AddDeferred("PopUpImportarArquivos", _ => ViewBuilder.BuildImportPopupTemplate(serviceProvider));
             ControlTemplate controlTemplate = new ControlTemplate();
             controlTemplate.Content = (Func<IServiceProvider, object>)(_ =>
             {
@@ -56,7 +56,7 @@ namespace CompiledAvaloniaXaml
                 var nameScope = new NameScope();
                 var context = CreateContext(serviceProvider, nameScope);
                 context.PushParent(fertilStyle);
-                Control view = (Control)ViewBuilder.BuildView2(context);
+                Control view = (Control)ViewBuilder.BuildView(context);
                 return new TemplateResult<Control>(view, nameScope);
             });
             fertilStyle.Add(new Setter(TemplatedControl.TemplateProperty, controlTemplate));
@@ -67,10 +67,10 @@ namespace CompiledAvaloniaXaml
         /// Each call builds a new, separate Styles collection, so callers never share style
         /// instances.
         /// </summary>
-        public static Styles CreateStyles(IServiceProvider serviceProvider)
+        public static Styles CreateStylesFertil1PComGuia(IServiceProvider serviceProvider)
         {
             Styles rootAsStyles = new Styles();
-            PopulateStyles(serviceProvider, rootAsStyles);
+            PopulateStylesFertil1PComGuia(serviceProvider, rootAsStyles);
             return rootAsStyles;
         }
     }

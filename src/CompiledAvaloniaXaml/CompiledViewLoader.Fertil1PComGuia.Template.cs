@@ -21,7 +21,7 @@ namespace CompiledAvaloniaXaml {
 
     public partial class CompiledViewLoader {
         private partial class ViewBuilder {
-            public static object BuildView2(IServiceProvider serviceProvider) {
+            public static object BuildView(IServiceProvider serviceProvider) {
                 var context = CreateContext(serviceProvider);
 
                 Func<WeakReference<object>, IPropertyInfo, IPropertyAccessor> avaloniaAccessor = PropertyInfoAccessorFactory.CreateAvaloniaPropertyAccessor;
@@ -101,12 +101,12 @@ namespace CompiledAvaloniaXaml {
                 lightbarBorder.Child = lightbar;
                 context.PushParent(lightbar);
                 BindTo(lightbar, global::Solribex.Apresentacao.Graficos.Avalonia.LightbarUI.DistanceProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloNavegacaoProperty)
-                    .Property(XamlIlHelpers.abn(), clrAccessor)
-                    .Property(XamlIlHelpers.abq(), clrAccessor)
+                    .Property(XamlIlHelpers.GuideInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.DistanceInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 BindTo(lightbar, global::Solribex.Apresentacao.Graficos.Avalonia.LightbarUI.DistanciaEntrePontosBarraDeLuzProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloNavegacaoProperty)
-                    .Property(XamlIlHelpers.abt(), clrAccessor)
-                    .Property(XamlIlHelpers.abw(), clrAccessor)
+                    .Property(XamlIlHelpers.GuideSettingsInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.LightbarSpacingInfo(), clrAccessor)
                     .Build()));
                 lightbar.ExponentialArrowColorCalculation = true;
                 lightbar.MinimumDistanceInCm = 1f;
@@ -126,29 +126,29 @@ namespace CompiledAvaloniaXaml {
 
                 var menu = BeginChild(topBar, new FertilComponents.MenuNavegacaoFertil());
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoAlarmeProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.aby(), clrAccessor)
+                    .Property(XamlIlHelpers.AlarmCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoCalibracaoProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.aca(), clrAccessor)
+                    .Property(XamlIlHelpers.CalibrationCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoDoseProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.acc(), clrAccessor)
+                    .Property(XamlIlHelpers.DoseCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoImportarShpProperty, new CompiledBindingExtension(new global::Avalonia.Data.CompiledBindingPathBuilder()
                     .ElementName(context.AvaloniaNameScope, "PART_ImportarArquivosPopUp")
                     .Property(global::Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost.OpenDialogCommandProperty, avaloniaAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoInformacaoGpsProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.ace(), clrAccessor)
+                    .Property(XamlIlHelpers.GpsInfoCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoSimulacaoProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.acg(), clrAccessor)
+                    .Property(XamlIlHelpers.SimulationCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoTanqueProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.aci(), clrAccessor)
+                    .Property(XamlIlHelpers.TankCommandInfo(), clrAccessor)
                     .Build()));
                 BindTo(menu, FertilComponents.MenuNavegacaoFertil.ComandoVoltarProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.ack(), clrAccessor)
+                    .Property(XamlIlHelpers.BackCommandInfo(), clrAccessor)
                     .Build()));
                 menu.SetValue(Grid.ColumnProperty, 0, BindingPriority.Template);
                 menu.SetValue(Grid.ColumnSpanProperty, 2, BindingPriority.Template);
@@ -162,13 +162,13 @@ namespace CompiledAvaloniaXaml {
                 speedometer.SetValue(Layoutable.HeightProperty, 110d, BindingPriority.Template);
                 speedometer.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Right, BindingPriority.Template);
                 BindTo(speedometer, global::Solribex.Apresentacao.Avalonia.Velocimetros.BarGraphicSpeedometer.MaxSpeedProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acn(), clrAccessor)
-                    .Property(XamlIlHelpers.acq(), clrAccessor)
+                    .Property(XamlIlHelpers.MaxSpeedOwnerInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.MaxSpeedInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 speedometer.SetValue(TemplatedControl.PaddingProperty, new Thickness(10d, 10d, 10d, 10d), BindingPriority.Template);
                 BindTo(speedometer, global::Solribex.Apresentacao.Avalonia.Velocimetros.BarGraphicSpeedometer.SpeedProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acs(), clrAccessor)
-                    .Property(XamlIlHelpers.acv(), clrAccessor)
+                    .Property(XamlIlHelpers.SpeedOwnerInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.SpeedInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 speedometer.SetValue(global::Solribex.Apresentacao.Avalonia.Velocimetros.BarGraphicSpeedometer.VDecimalPlacesProperty, 1, BindingPriority.Template);
                 EndChild(speedometer);
@@ -186,24 +186,24 @@ namespace CompiledAvaloniaXaml {
                 indicadores.SetValue(FertilComponents.IndicadoresNavegacaoFertil.Unit2Property, @"ha", BindingPriority.Template);
                 indicadores.SetValue(FertilComponents.IndicadoresNavegacaoFertil.Unit4Property, @"ha/h", BindingPriority.Template);
                 BindTo(indicadores, FertilComponents.IndicadoresNavegacaoFertil.Valor1Property, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acy(), clrAccessor)
-                    .Property(XamlIlHelpers.zx(), clrAccessor)
+                    .Property(XamlIlHelpers.WorkStatsInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.EstimatedAreaInfo(), clrAccessor)
                     .Build()) { StringFormat = @"{0:F2}", Mode = BindingMode.OneWay });
                 BindTo(indicadores, FertilComponents.IndicadoresNavegacaoFertil.Valor2Property, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acy(), clrAccessor)
-                    .Property(XamlIlHelpers.zu(), clrAccessor)
+                    .Property(XamlIlHelpers.WorkStatsInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.AppliedAreaInfo(), clrAccessor)
                     .Build()) { StringFormat = @"{0:F2}", Mode = BindingMode.OneWay });
                 BindTo(indicadores, FertilComponents.IndicadoresNavegacaoFertil.Valor3Property, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloNavegacaoProperty)
-                    .Property(XamlIlHelpers.ada(), clrAccessor)
-                    .Property(XamlIlHelpers.ade(), clrAccessor)
+                    .Property(XamlIlHelpers.LinesInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.CurrentLineInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 BindTo(indicadores, FertilComponents.IndicadoresNavegacaoFertil.Valor4Property, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acy(), clrAccessor)
-                    .Property(XamlIlHelpers.aaj(), clrAccessor)
+                    .Property(XamlIlHelpers.WorkStatsInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.WorkRateInfo(), clrAccessor)
                     .Build()) { StringFormat = @"{0:F2}", Mode = BindingMode.OneWay });
                 BindTo(indicadores, FertilComponents.IndicadoresNavegacaoFertil.Valor5Property, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.acy(), clrAccessor)
-                    .Property(XamlIlHelpers.adg(), clrAccessor)
+                    .Property(XamlIlHelpers.WorkStatsInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.TotalTimeInfo(), clrAccessor)
                     .Build()) { Converter = global::Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter.ConvertersFertil.SecondToHourToStringConverter, Mode = BindingMode.OneWay });
                 indicadores.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);
                 indicadores.SetValue(Visual.ZIndexProperty, 1, BindingPriority.Template);
@@ -221,14 +221,14 @@ namespace CompiledAvaloniaXaml {
 
                 var botaoCorte = BeginChild(painelDireito, new Buttons.VStatusButton());
                 BindTo(botaoCorte, Button.CommandProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.adi(), clrAccessor)
+                    .Property(XamlIlHelpers.CutCommandInfo(), clrAccessor)
                     .Build()));
                 botaoCorte.SetValue(TemplatedControl.CornerRadiusProperty, new CornerRadius(16d, 16d, 16d, 16d), BindingPriority.Template);
                 botaoCorte.SetValue(Buttons.VStatusButton.DefaultIconTypeProperty, Buttons.IconType.DownToUp, BindingPriority.Template);
                 botaoCorte.SetValue(Layoutable.HeightProperty, 120d, BindingPriority.Template);
                 BindTo(botaoCorte, Buttons.VStatusButton.VIsCheckedProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.adl(), clrAccessor)
-                    .Property(XamlIlHelpers.ado(), clrAccessor)
+                    .Property(XamlIlHelpers.ControllerStatusInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.CutActiveInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 botaoCorte.SetValue(Layoutable.WidthProperty, 120d, BindingPriority.Template);
                 Register(botaoCorte, "PART_botaoCorte");
@@ -237,7 +237,7 @@ namespace CompiledAvaloniaXaml {
                 var painelStatus = BeginChild(painelDireito, new Navegacao.InfoControladorStatus());
                 painelStatus.SetValue(Visual.IsVisibleProperty, false, BindingPriority.Template);
                 BindTo(painelStatus, Navegacao.InfoControladorStatus.StatusControladorProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.adl(), clrAccessor)
+                    .Property(XamlIlHelpers.ControllerStatusInfo(), clrAccessor)
                     .Build()));
                 Register(painelStatus, "PART_panelStatus");
                 EndChild(painelStatus);
@@ -254,8 +254,8 @@ namespace CompiledAvaloniaXaml {
                     .Not()
                     .TemplatedParent()
                     .Property(Guia.ModeloNavegacaoProperty, avaloniaAccessor)
-                    .Property(XamlIlHelpers.ada(), clrAccessor)
-                    .Property(XamlIlHelpers.adr(), clrAccessor)
+                    .Property(XamlIlHelpers.LinesInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.NoLinesInfo(), clrAccessor)
                     .Build()));
                 BindTo(barraDireita, NavegacaoComponentes.MenuDireitaGuia.ModeloControladorVeiculoProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloNavegacaoProperty).Build()));
                 barraDireita.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Bottom, BindingPriority.Template);
@@ -272,14 +272,14 @@ namespace CompiledAvaloniaXaml {
 
                 var botaoCorteDireito = BeginChild(painelCorteDireito, new Buttons.VStatusButton());
                 BindTo(botaoCorteDireito, Button.CommandProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.adt(), clrAccessor)
+                    .Property(XamlIlHelpers.StatusButtonCommandInfo(), clrAccessor)
                     .Build()));
                 botaoCorteDireito.SetValue(TemplatedControl.CornerRadiusProperty, new CornerRadius(16d, 16d, 16d, 16d), BindingPriority.Template);
                 botaoCorteDireito.SetValue(Buttons.VStatusButton.DefaultIconTypeProperty, Buttons.IconType.UpToDown, BindingPriority.Template);
                 botaoCorteDireito.SetValue(Layoutable.HeightProperty, 120d, BindingPriority.Template);
                 BindTo(botaoCorteDireito, Buttons.VStatusButton.VIsCheckedProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.adl(), clrAccessor)
-                    .Property(XamlIlHelpers.adw(), clrAccessor)
+                    .Property(XamlIlHelpers.ControllerStatusInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.StatusButtonActiveInfo(), clrAccessor)
                     .Build()) { Mode = BindingMode.OneWay });
                 botaoCorteDireito.SetValue(Layoutable.WidthProperty, 120d, BindingPriority.Template);
                 EndChild(botaoCorteDireito);
@@ -363,15 +363,15 @@ namespace CompiledAvaloniaXaml {
                 controleSecoes.SetValue(TemplatedControl.BackgroundProperty, new ImmutableSolidColorBrush(16777215U), BindingPriority.Template);
                 controleSecoes.SetValue(Navegacao.ControleSecoes.CalcularEnableProperty, false, BindingPriority.Template);
                 BindTo(controleSecoes, Navegacao.ControleSecoes.CommandProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.FertilizacaoBasicaProperty)
-                    .Property(XamlIlHelpers.ady(), clrAccessor)
+                    .Property(XamlIlHelpers.SectionsCommandInfo(), clrAccessor)
                     .Build()));
                 controleSecoes.SetValue(Grid.RowProperty, 2, BindingPriority.Template);
                 controleSecoes.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
                 controleSecoes.SetValue(Layoutable.MarginProperty, new Thickness(0d, 0d, 0d, 10d), BindingPriority.Template);
                 BindTo(controleSecoes, Navegacao.ControleSecoes.QuantidadeVisivelProperty, new CompiledBindingExtension { Source = "7" });
                 BindTo(controleSecoes, Navegacao.ControleSecoes.SecoesProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloControladorProperty)
-                    .Property(XamlIlHelpers.adl(), clrAccessor)
-                    .Property(XamlIlHelpers.aeb(), clrAccessor)
+                    .Property(XamlIlHelpers.ControllerStatusInfo(), clrAccessor)
+                    .Property(XamlIlHelpers.SectionsInfo(), clrAccessor)
                     .Build()));
                 controleSecoes.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Bottom, BindingPriority.Template);
                 controleSecoes.SetValue(Visual.ZIndexProperty, -1, BindingPriority.Template);
@@ -379,8 +379,8 @@ namespace CompiledAvaloniaXaml {
                 var visibilidadeSecoes = new MultiBinding();
                 context.PushParent(visibilidadeSecoes);
                 visibilidadeSecoes.Converter = BoolConverters.And;
-                visibilidadeSecoes.Bindings.Add(Provide(new CompiledBindingExtension(NotFromElement("PART_cortroleMapa", Navegacao.ControleMapa.IsExpandedProperty).Build()), XamlIlHelpers.qg()));
-                visibilidadeSecoes.Bindings.Add(Provide(new CompiledBindingExtension(NotFromElement("PART_barraDireita", NavegacaoComponentes.MenuDireitaGuia.MenuRealinharVisibleProperty).Build()), XamlIlHelpers.qg()));
+                visibilidadeSecoes.Bindings.Add(Provide(new CompiledBindingExtension(NotFromElement("PART_cortroleMapa", Navegacao.ControleMapa.IsExpandedProperty).Build()), XamlIlHelpers.MultiBindingPartTarget()));
+                visibilidadeSecoes.Bindings.Add(Provide(new CompiledBindingExtension(NotFromElement("PART_barraDireita", NavegacaoComponentes.MenuDireitaGuia.MenuRealinharVisibleProperty).Build()), XamlIlHelpers.MultiBindingPartTarget()));
                 context.PopParent();
                 controleSecoes.Bind(Visual.IsVisibleProperty, visibilidadeSecoes);
                 EndChild(controleSecoes);
@@ -403,7 +403,7 @@ namespace CompiledAvaloniaXaml {
                 mensagemImportacao.SetValue(Grid.RowSpanProperty, 2, BindingPriority.Template);
                 mensagemImportacao.SetValue(Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Center, BindingPriority.Template);
                 BindTo(mensagemImportacao, Visual.IsVisibleProperty, new CompiledBindingExtension(FromTemplatedParent(Guia.ModeloNavegacaoProperty)
-                    .Property(XamlIlHelpers.aee(), clrAccessor)
+                    .Property(XamlIlHelpers.ImportingLinesInfo(), clrAccessor)
                     .Build()));
                 mensagemImportacao.SetValue(TextBlock.TextProperty, @"Importando linhas...", BindingPriority.Template);
                 mensagemImportacao.SetValue(Layoutable.VerticalAlignmentProperty, VerticalAlignment.Center, BindingPriority.Template);

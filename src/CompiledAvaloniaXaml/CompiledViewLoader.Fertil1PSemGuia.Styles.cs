@@ -15,7 +15,7 @@ namespace CompiledAvaloniaXaml
 {
     public partial class CompiledViewLoader
     {
-        public static unsafe void PopulateStyles3(IServiceProvider serviceProvider, Styles styles)
+        public static unsafe void PopulateStylesFertil1PSemGuia(IServiceProvider serviceProvider, Styles styles)
         {
             // Font lookups resolve against this URI, so the Roboto family is taken from this
             // assembly's resources.
@@ -60,10 +60,10 @@ namespace CompiledAvaloniaXaml
         /// <summary>
         /// Returns a fresh collection on every call.
         /// </summary>
-        public static Styles CreateStyles4(IServiceProvider serviceProvider)
+        public static Styles CreateStylesFertil1PSemGuia(IServiceProvider serviceProvider)
         {
             var styles = new Styles();
-            PopulateStyles3(serviceProvider, styles);
+            PopulateStylesFertil1PSemGuia(serviceProvider, styles);
             return styles;
         }
     }

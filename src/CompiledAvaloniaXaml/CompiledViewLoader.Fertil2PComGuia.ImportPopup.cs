@@ -45,7 +45,7 @@ public partial class CompiledViewLoader
         /// the buttons. Column 0 holds the icons and column 2 the file rows. The odd rows and
         /// column 1 are fixed gaps.
         /// </summary>
-        public static object Build2(IServiceProvider serviceProvider)
+        public static object BuildImportPopup(IServiceProvider serviceProvider)
         {
             var raiz = new Border
             {

@@ -18,7 +18,7 @@ namespace CompiledAvaloniaXaml
         /// Fills the given collection in place, so calling it twice on the same Styles adds
         /// duplicate styles.
         /// </summary>
-        public static void PopulateStyles4(IServiceProvider serviceProvider, Styles styles)
+        public static void PopulateStylesFertil2PSemGuia(IServiceProvider serviceProvider, Styles styles)
         {
             // Fonts below are resolved against this resource URI, so it must name the assembly and
             // file that carry the Roboto font reference.
@@ -57,10 +57,10 @@ namespace CompiledAvaloniaXaml
         /// <summary>
         /// Returns a new collection on each call; callers do not share instances.
         /// </summary>
-        public static Styles CreateStyles5(IServiceProvider serviceProvider)
+        public static Styles CreateStylesFertil2PSemGuia(IServiceProvider serviceProvider)
         {
             Styles styles = new Styles();
-            PopulateStyles4(serviceProvider, styles);
+            PopulateStylesFertil2PSemGuia(serviceProvider, styles);
             return styles;
         }
     }

@@ -25,7 +25,7 @@ namespace CompiledAvaloniaXaml
     {
         private partial class PageBuildClosure
         {
-            public static object BuildView(IServiceProvider serviceProvider)
+            public static object BuildImportPopup(IServiceProvider serviceProvider)
             {
                 var context = CreateContext(serviceProvider);
 
@@ -121,7 +121,7 @@ namespace CompiledAvaloniaXaml
                 lineImage.Height = 39.32;
                 lineImage.HorizontalAlignment = HorizontalAlignment.Center;
                 // The asset path is resolved by BitmapTypeConverter using the service-provider
-                // context created at the start of BuildView.
+                // context created at the start of BuildImportPopup.
                 lineImage.Source = (IImage)new BitmapTypeConverter().ConvertFrom((ITypeDescriptorContext)context, CultureInfo.InvariantCulture, "/../Assets/Line.png");
                 lineImage.VerticalAlignment = VerticalAlignment.Center;
                 lineImage.Width = 21.31;
@@ -165,7 +165,7 @@ namespace CompiledAvaloniaXaml
                 fileNameText.Margin = new Thickness(10, 0, 0, 0);
                 // The file name text updates from the model through the aas accessor. It is empty
                 // until the model provides a value.
-                fileNameText.Bind(TextBlock.TextProperty, ModeloNavegacaoBinding(XamlIlHelpers.aas()));
+                fileNameText.Bind(TextBlock.TextProperty, ModeloNavegacaoBinding(XamlIlHelpers.DialogStringsInfo()));
                 fileNameText.VerticalAlignment = VerticalAlignment.Center;
                 ((ISupportInitialize)fileNameText).EndInit();
                 ((ISupportInitialize)fileNameBorder).EndInit();
@@ -175,7 +175,7 @@ namespace CompiledAvaloniaXaml
                 filePanel.Children.Add(addFileButton);
                 // The toggle's command comes from the model through aau. Its checked look comes
                 // only from the OneWay aax binding below.
-                addFileButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.aau()));
+                addFileButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.BotaoMaisCommandInfo()));
                 ((TemplatedControl)addFileButton).CornerRadius = new CornerRadius(15, 15, 15, 15);
                 addFileButton.Height = 80;
                 // A zero border thickness leaves the toggle showing only its background brushes.
@@ -189,7 +189,7 @@ namespace CompiledAvaloniaXaml
                 addFileButton.VCheckedIconForeground = new ImmutableSolidColorBrush(4278190080u);
                 addFileButton.VIconHeight = 35;
                 addFileButton.VIconWidth = 35;
-                var addFileChecked = ModeloNavegacaoBinding(XamlIlHelpers.aax());
+                var addFileChecked = ModeloNavegacaoBinding(XamlIlHelpers.DialogIsCheckedInfo());
                 // OneWay keeps the checked state owned by the model. A click on the toggle runs
                 // the command instead of writing IsChecked back into the model.
                 addFileChecked.Mode = BindingMode.OneWay;
@@ -208,11 +208,11 @@ namespace CompiledAvaloniaXaml
                 filePanel.Children.Add(deleteFileButton);
                 // The delete command comes from aaz. Binding IsEnabled below stops the button from
                 // running it while nothing is selected.
-                deleteFileButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.aaz()));
+                deleteFileButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.BotaoMenosCommandInfo()));
                 deleteFileButton.Height = 80;
                 // Delete is enabled by the same aax accessor that drives the toggle's checked
                 // state, so a file can be deleted only while one is selected.
-                deleteFileButton.Bind(InputElement.IsEnabledProperty, ModeloNavegacaoBinding(XamlIlHelpers.aax()));
+                deleteFileButton.Bind(InputElement.IsEnabledProperty, ModeloNavegacaoBinding(XamlIlHelpers.DialogIsCheckedInfo()));
                 deleteFileButton.VBorderThickness = new Thickness(2, 2, 2, 2);
                 deleteFileButton.VCornerRadius = new CornerRadius(16, 16, 16, 16);
                 deleteFileButton.VIconNormalForeground = new ImmutableSolidColorBrush(4293002771u);
@@ -289,7 +289,7 @@ namespace CompiledAvaloniaXaml
                 workNameText.Margin = new Thickness(10, 0, 0, 0);
                 // The work name text updates through the abc accessor in the same way as the file
                 // name.
-                workNameText.Bind(TextBlock.TextProperty, ModeloNavegacaoBinding(XamlIlHelpers.abc()));
+                workNameText.Bind(TextBlock.TextProperty, ModeloNavegacaoBinding(XamlIlHelpers.NomeArquivoInfo()));
                 workNameText.VerticalAlignment = VerticalAlignment.Center;
                 ((ISupportInitialize)workNameText).EndInit();
                 ((ISupportInitialize)workNameBorder).EndInit();
@@ -298,7 +298,7 @@ namespace CompiledAvaloniaXaml
                 ((ISupportInitialize)addWorkButton).BeginInit();
                 workPanel.Children.Add(addWorkButton);
                 // The work toggle runs the abe command. Its checked look follows abh.
-                addWorkButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.abe()));
+                addWorkButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.BotaoMais2CommandInfo()));
                 ((TemplatedControl)addWorkButton).CornerRadius = new CornerRadius(15, 15, 15, 15);
                 addWorkButton.Height = 80;
                 addWorkButton.VBorderThickness = new Thickness(0, 0, 0, 0);
@@ -308,7 +308,7 @@ namespace CompiledAvaloniaXaml
                 addWorkButton.VCheckedIconForeground = new ImmutableSolidColorBrush(4278190080u);
                 addWorkButton.VIconHeight = 35;
                 addWorkButton.VIconWidth = 35;
-                var addWorkChecked = ModeloNavegacaoBinding(XamlIlHelpers.abh());
+                var addWorkChecked = ModeloNavegacaoBinding(XamlIlHelpers.NameIsCheckedInfo());
                 // OneWay for the same reason as the file toggle. The model's abh flag is the
                 // single source of the checked state.
                 addWorkChecked.Mode = BindingMode.OneWay;
@@ -325,11 +325,11 @@ namespace CompiledAvaloniaXaml
                 workPanel.Children.Add(deleteWorkButton);
                 // The delete command for the work row comes from abj. It runs only while abh keeps
                 // the button enabled.
-                deleteWorkButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.abj()));
+                deleteWorkButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.BotaoMenos2CommandInfo()));
                 deleteWorkButton.Height = 80;
                 // This mirrors the file row. Delete is enabled only while abh, the work row's
                 // checked flag, is true.
-                deleteWorkButton.Bind(InputElement.IsEnabledProperty, ModeloNavegacaoBinding(XamlIlHelpers.abh()));
+                deleteWorkButton.Bind(InputElement.IsEnabledProperty, ModeloNavegacaoBinding(XamlIlHelpers.NameIsCheckedInfo()));
                 deleteWorkButton.VBorderThickness = new Thickness(2, 2, 2, 2);
                 deleteWorkButton.VCornerRadius = new CornerRadius(16, 16, 16, 16);
                 deleteWorkButton.VIconNormalForeground = new ImmutableSolidColorBrush(4293002771u);
@@ -386,7 +386,7 @@ namespace CompiledAvaloniaXaml
                 grid.Children.Add(loadButton);
                 // The load command comes from abl. The MultiBinding below controls whether the
                 // button can be pressed at all.
-                loadButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.abl()));
+                loadButton.Bind(Button.CommandProperty, ModeloNavegacaoBinding(XamlIlHelpers.NavegacaoFertilCommandInfo()));
                 Grid.SetColumn(loadButton, 0);
                 Grid.SetColumnSpan(loadButton, 3);
                 Grid.SetRow(loadButton, 6);
@@ -410,8 +410,8 @@ namespace CompiledAvaloniaXaml
                 // The bindings here must be the same accessors that drive VIsChecked on the two
                 // toggle buttons. Otherwise load could be enabled while neither toggle shows a
                 // choice.
-                loadEnabled.Bindings.Add(ModeloNavegacaoBinding(XamlIlHelpers.abh()));
-                loadEnabled.Bindings.Add(ModeloNavegacaoBinding(XamlIlHelpers.aax()));
+                loadEnabled.Bindings.Add(ModeloNavegacaoBinding(XamlIlHelpers.NameIsCheckedInfo()));
+                loadEnabled.Bindings.Add(ModeloNavegacaoBinding(XamlIlHelpers.DialogIsCheckedInfo()));
                 loadButton.Bind(InputElement.IsEnabledProperty, loadEnabled);
                 ((ISupportInitialize)loadButton).EndInit();
 

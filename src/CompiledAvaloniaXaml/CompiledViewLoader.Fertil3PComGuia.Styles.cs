@@ -3,7 +3,7 @@ namespace CompiledAvaloniaXaml
 {
     public partial class CompiledViewLoader
     {
-        public static unsafe void BuildStyles(global::System.IServiceProvider serviceProvider, global::Avalonia.Styling.Styles styles) { XamlIlContext.Context<global::Avalonia.Styling.Styles> context = new XamlIlContext.Context<global::Avalonia.Styling.Styles>(serviceProvider, new[] {(object)(global::CompiledAvaloniaXaml.CompiledViewLoader.ServiceSingletons.Singleton)}, "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/Fertil3PComGuia.axaml"); context.RootObject = styles; context.IntermediateRoot = styles; global::Avalonia.Styling.Styles root = styles; 
+        public static unsafe void PopulateStylesFertil3PComGuia(global::System.IServiceProvider serviceProvider, global::Avalonia.Styling.Styles styles) { XamlIlContext.Context<global::Avalonia.Styling.Styles> context = new XamlIlContext.Context<global::Avalonia.Styling.Styles>(serviceProvider, new[] {(object)(global::CompiledAvaloniaXaml.CompiledViewLoader.XmlNamespaceInfoProvider.Singleton)}, "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/Fertil3PComGuia.axaml"); context.RootObject = styles; context.IntermediateRoot = styles; global::Avalonia.Styling.Styles root = styles; 
             var rootStyles = root as global::Avalonia.Styling.Styles;
             context.PushParent(rootStyles);
             var stylesTarget = rootStyles;
@@ -130,7 +130,7 @@ namespace CompiledAvaloniaXaml
             var pageStyleTarget = pageStyleRef;
             global::Avalonia.Controls.IResourceDictionary pageResources = ((global::Avalonia.Styling.StyleBase)pageStyleRef).Resources;
             object popUpKey = "PopUpImportarArquivos";
-            ((global::Avalonia.Controls.ResourceDictionary)pageResources).AddDeferred(popUpKey, global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((global::System.IntPtr)(delegate* managed<global::System.IServiceProvider, object>)&PageBuildClosure.Build_1, context));
+            ((global::Avalonia.Controls.ResourceDictionary)pageResources).AddDeferred(popUpKey, global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((global::System.IntPtr)(delegate* managed<global::System.IServiceProvider, object>)&PageBuildClosure.BuildImportPopupTemplate, context));
             global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo.SetXamlSourceInfo(pageResources, popUpKey, new global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo(48, 14, "C:\\Gitlab-Runner\\workspaces\\bash\\builds\\dDoxCnU6M\\1\\maquina\\controladores\\fertil\\src\\AplicativoFertil.Apresentacao\\Fertil3PComGuia.axaml"));
             global::Avalonia.Styling.Setter templateSetter = new global::Avalonia.Styling.Setter();
             global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo.SetXamlSourceInfo(templateSetter, new global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo(288, 10, "C:\\Gitlab-Runner\\workspaces\\bash\\builds\\dDoxCnU6M\\1\\maquina\\controladores\\fertil\\src\\AplicativoFertil.Apresentacao\\Fertil3PComGuia.axaml"));
@@ -152,10 +152,10 @@ namespace CompiledAvaloniaXaml
             context.PopParent();
             global::Avalonia.StyledElement styledRoot;
             if ((object)(styledRoot = (object)root as global::Avalonia.StyledElement) != null) global::Avalonia.Controls.NameScope.SetNameScope(styledRoot, context.AvaloniaNameScope);context.AvaloniaNameScope.Complete(); }
-        public static global::Avalonia.Styling.Styles CreateStyles3(global::System.IServiceProvider serviceProvider) { global::Avalonia.Styling.Styles createdStyles = new global::Avalonia.Styling.Styles();
+        public static global::Avalonia.Styling.Styles CreateStylesFertil3PComGuia(global::System.IServiceProvider serviceProvider) { global::Avalonia.Styling.Styles createdStyles = new global::Avalonia.Styling.Styles();
             global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo.SetXamlSourceInfo(createdStyles, new global::Avalonia.Markup.Xaml.Diagnostics.XamlSourceInfo(1, 2, "C:\\Gitlab-Runner\\workspaces\\bash\\builds\\dDoxCnU6M\\1\\maquina\\controladores\\fertil\\src\\AplicativoFertil.Apresentacao\\Fertil3PComGuia.axaml"));
             global::Avalonia.Styling.Styles styles = createdStyles;
-            CompiledAvaloniaXaml.CompiledViewLoader.BuildStyles(serviceProvider, styles);
+            CompiledAvaloniaXaml.CompiledViewLoader.PopulateStylesFertil3PComGuia(serviceProvider, styles);
             return styles;
          }
     }

@@ -4,16 +4,16 @@ namespace CompiledAvaloniaXaml
     public partial class CompiledViewLoader
     {
         /// <summary>
-        /// Fills a caller-supplied Styles object; CreateStyles6 is the entry point that creates a
+        /// Fills a caller-supplied Styles object; CreateStylesFertil3PSemGuia is the entry point that creates a
         /// fresh one.
         /// </summary>
-        public static unsafe void PopulateStyles5(global::System.IServiceProvider serviceProvider, global::Avalonia.Styling.Styles styles)
+        public static unsafe void PopulateStylesFertil3PSemGuia(global::System.IServiceProvider serviceProvider, global::Avalonia.Styling.Styles styles)
         {
             XamlIlContext.Context<global::Avalonia.Styling.Styles> ctx =
             new XamlIlContext.Context<global::Avalonia.Styling.Styles>(serviceProvider,
             new object[]
             {
-                am.Singleton,
+                XmlNamespaceInfoProvider.Singleton,
             }
             , "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/Fertil3PSemGuia.axaml");
             // Both the root and the intermediate root are the Styles collection, so services that
@@ -60,9 +60,9 @@ namespace CompiledAvaloniaXaml
             global::Avalonia.Markup.Xaml.Templates.ControlTemplate template = new global::Avalonia.Markup.Xaml.Templates.ControlTemplate();
             ctx.PushParent(template);
             // The template body is not built here: a factory is stored that runs
-            // XamlClosure_19.BuildView each time the template is applied, so every Fertil3PSemGuia
+            // Fertil3PSemGuiaBuilder.BuildView each time the template is applied, so every Fertil3PSemGuia
             // instance gets its own control tree from the same template.
-            template.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)(&XamlClosure_19.BuildView), (global::System.IServiceProvider)ctx);
+            template.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)(&Fertil3PSemGuiaBuilder.BuildView), (global::System.IServiceProvider)ctx);
             // Pops the template, then the setter, then the style, then the Styles root, in reverse
             // order of pushing, leaving the parent stack empty when the method returns.
             ctx.PopParent();
@@ -80,10 +80,10 @@ namespace CompiledAvaloniaXaml
             ctx.AvaloniaNameScope.Complete();
         }
 
-        public static global::Avalonia.Styling.Styles CreateStyles6(global::System.IServiceProvider serviceProvider)
+        public static global::Avalonia.Styling.Styles CreateStylesFertil3PSemGuia(global::System.IServiceProvider serviceProvider)
         {
             global::Avalonia.Styling.Styles styles = new global::Avalonia.Styling.Styles();
-            PopulateStyles5(serviceProvider, styles);
+            PopulateStylesFertil3PSemGuia(serviceProvider, styles);
             return styles;
         }
 

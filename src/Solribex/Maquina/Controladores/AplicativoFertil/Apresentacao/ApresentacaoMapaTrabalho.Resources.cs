@@ -1,9 +1,9 @@
 /*
  * Supplies the pieces a work-map screen's markup asks for at load time: vector icon geometries,
- * value converters and a templated text label. PopulateTrampoline either hands the control to cf
- * or builds the view tree with a fresh root service provider. Each Build method in XamlClosure_9
- * takes a service provider and returns a new object, so every caller gets its own instance rather
- * than a shared one. Converters and the text label are tagged with their markup line and column
+ * value converters and a templated text label. PopulateTrampoline either hands the control to
+ * populateOverride or builds the view tree with a fresh root service provider. Each Build method in
+ * ResourceBuilder takes a service provider and returns a new object, so every caller gets its own
+ * instance rather than a shared one. Converters and the text label are tagged with their markup line and column
  * through RegistrarOrigem. The label is built inside a context from CreateContext, and its parent
  * push, target-property setting and init calls must stay in the order shown.
  */
@@ -29,17 +29,17 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao;
 public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorFertil, Void>
 {
     /// <summary>A replacement for the tree builder; none is set, so BuildViewTree builds the screen.</summary>
-    private static Action<ApresentacaoMapaTrabalho>? cf;
+    private static Action<ApresentacaoMapaTrabalho>? populateOverride;
 
     private void InitializeComponent() => PopulateTrampoline(this);
 
     private static void PopulateTrampoline(ApresentacaoMapaTrabalho controle)
     {
-        // When cf is set it fully replaces the default build, and the early return keeps the tree
-        // from being built twice.
-        if (cf != null)
+        // When populateOverride is set it fully replaces the default build, and the early return
+        // keeps the tree from being built twice.
+        if (populateOverride != null)
         {
-            cf(controle);
+            populateOverride(controle);
             return;
         }
 
@@ -48,7 +48,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         BuildViewTree(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(null), controle);
     }
 
-    private partial class XamlClosure_9
+    private partial class ResourceBuilder
     {
         /// <summary>
         /// Fixed absolute path stamped on every element that RegistrarOrigem tags; it is a constant
@@ -70,7 +70,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         {
             var contexto = new CompiledAvaloniaXaml.XamlIlContext.Context<ApresentacaoMapaTrabalho>(
                 serviceProvider,
-                new object[] { CompiledViewLoader.ad.Singleton },
+                new object[] { CompiledViewLoader.XmlNamespaceInfoProvider.Singleton },
                 "avares://Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao/ApresentacaoMapaTrabalho.axaml");
 
             // With a null provider the ?. yields null and the pattern fails, so RootObject stays

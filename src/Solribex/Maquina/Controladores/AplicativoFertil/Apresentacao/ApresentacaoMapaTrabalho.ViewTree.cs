@@ -43,16 +43,16 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         var recursos = (ResourceDictionary)view.Resources;
         // Deferred entries run their factory on first lookup only, so icons and converters not
         // used on screen are never built.
-        recursos.AddDeferred("IconeErro", _ => XamlClosure_9.BuildBlockedIcon(serviceProvider));
-        recursos.AddDeferred("IconeCentralizarView", _ => XamlClosure_9.BuildMoveIcon(serviceProvider));
-        recursos.AddDeferred("IconeZoomIn", _ => XamlClosure_9.BuildPlusIcon(serviceProvider));
-        recursos.AddDeferred("IconeZoomOut", _ => XamlClosure_9.BuildMinusIcon(serviceProvider));
-        recursos.AddDeferred("IconeVelocidade", _ => XamlClosure_9.BuildGaugeIcon(serviceProvider));
-        recursos.AddDeferred("IconeDoseReal", _ => XamlClosure_9.BuildClipboardIcon(serviceProvider));
-        recursos.AddDeferred("IconeRPM", _ => XamlClosure_9.BuildImageIcon(serviceProvider));
-        recursos.AddDeferred("ConverterColorToBrush", _ => XamlClosure_9.BuildColorToBrushConverter(serviceProvider));
-        recursos.AddDeferred("SensorErroDoseVisibilityConverter", _ => XamlClosure_9.BuildSensorErroDoseVisibilityConverter(serviceProvider));
-        recursos.AddDeferred("SensorToUnitConverter", _ => XamlClosure_9.BuildSensorToUnitConverter(serviceProvider));
+        recursos.AddDeferred("IconeErro", _ => ResourceBuilder.BuildBlockedIcon(serviceProvider));
+        recursos.AddDeferred("IconeCentralizarView", _ => ResourceBuilder.BuildMoveIcon(serviceProvider));
+        recursos.AddDeferred("IconeZoomIn", _ => ResourceBuilder.BuildPlusIcon(serviceProvider));
+        recursos.AddDeferred("IconeZoomOut", _ => ResourceBuilder.BuildMinusIcon(serviceProvider));
+        recursos.AddDeferred("IconeVelocidade", _ => ResourceBuilder.BuildGaugeIcon(serviceProvider));
+        recursos.AddDeferred("IconeDoseReal", _ => ResourceBuilder.BuildClipboardIcon(serviceProvider));
+        recursos.AddDeferred("IconeRPM", _ => ResourceBuilder.BuildImageIcon(serviceProvider));
+        recursos.AddDeferred("ConverterColorToBrush", _ => ResourceBuilder.BuildColorToBrushConverter(serviceProvider));
+        recursos.AddDeferred("SensorErroDoseVisibilityConverter", _ => ResourceBuilder.BuildSensorErroDoseVisibilityConverter(serviceProvider));
+        recursos.AddDeferred("SensorToUnitConverter", _ => ResourceBuilder.BuildSensorToUnitConverter(serviceProvider));
 
         // This style only applies to Buttons carrying the "OpcoesMapa" class. The map buttons
         // built below are VButtons with their own colours and size.
@@ -373,7 +373,7 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
             VerticalAlignment = VerticalAlignment.Top,
             HorizontalAlignment = HorizontalAlignment.Left,
             VIsDescriptionVisible = false,
-            ItemTemplate = new FuncDataTemplate<object>((_, _) => (Control)XamlClosure_9.BuildTextBlockContent(serviceProvider)),
+            ItemTemplate = new FuncDataTemplate<object>((_, _) => (Control)ResourceBuilder.BuildTextBlockContent(serviceProvider)),
         };
         comboLegendas.SelectionChanged += view.SelectingLegenda_OnSelectionChanged;
 
