@@ -19,7 +19,7 @@ public partial class ApresentacaoDoseSensores : UserControl<ModeloApresentacaoDo
     /// which reads each value once when the template loads; a language change afterwards does not
     /// update an already built panel.
     /// </summary>
-    internal const string AVALONIA_XAML =
+    internal const string SuccessPanelXaml =
         """
         <DataTemplate
             xmlns="https://github.com/avaloniaui"

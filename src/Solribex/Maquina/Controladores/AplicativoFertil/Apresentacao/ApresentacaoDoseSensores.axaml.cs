@@ -17,7 +17,7 @@ public partial class ApresentacaoDoseSensores :UserControl<ModeloApresentacaoDos
   public ApresentacaoDoseSensores()
   {
     InitializeComponent();
-    salvarPopUp.DialogContentTemplate = AvaloniaRuntimeXamlLoader.Parse<DataTemplate>(AVALONIA_XAML);
+    salvarPopUp.DialogContentTemplate = AvaloniaRuntimeXamlLoader.Parse<DataTemplate>(SuccessPanelXaml);
   }
 
  

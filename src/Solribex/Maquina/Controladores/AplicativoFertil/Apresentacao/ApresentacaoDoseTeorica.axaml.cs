@@ -18,7 +18,7 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao
         {
             InitializeComponent();
             // The confirmation is the dose sensors screen's success panel.
-            salvarPopUp.DialogContentTemplate = AvaloniaRuntimeXamlLoader.Parse<DataTemplate>(ApresentacaoDoseSensores.AVALONIA_XAML);
+            salvarPopUp.DialogContentTemplate = AvaloniaRuntimeXamlLoader.Parse<DataTemplate>(ApresentacaoDoseSensores.SuccessPanelXaml);
         }
 
         protected override async void OnLoaded(RoutedEventArgs e)

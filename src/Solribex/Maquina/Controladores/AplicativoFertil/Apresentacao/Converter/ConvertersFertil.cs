@@ -84,28 +84,23 @@ namespace Solribex.Maquina.Controladores.AplicativoFertil.Apresentacao.Converter
 
                 if (name == StringsFertil.ErroPrioridade)
                 {
-                    var c = HexToColor("#E20613");
-                    return new SolidColorBrush(new Color(c.A, c.R, c.G, c.B), 1);
+                    return new SolidColorBrush(HexToColor("#E20613"), 1);
                 }
                 if (name == StringsFertil.AlarmePrioridade)
                 {
-                    var c = HexToColor("#FFC140");
-                    return new SolidColorBrush(new Color(c.A, c.R, c.G, c.B), 1);
+                    return new SolidColorBrush(HexToColor("#FFC140"), 1);
                 }
                 if (name == StringsFertil.AlertaPrioridade)
                 {
-                    var c = HexToColor("#FBFF00");
-                    return new SolidColorBrush(new Color(c.A, c.R, c.G, c.B), 1);
+                    return new SolidColorBrush(HexToColor("#FBFF00"), 1);
                 }
                 if (name == StringsFertil.AvisoPrioridade)
                 {
-                    var c = HexToColor("#529A13");
-                    return new SolidColorBrush(new Color(c.A, c.R, c.G, c.B), 1);
+                    return new SolidColorBrush(HexToColor("#529A13"), 1);
                 }
                 if (name == StringsFertil.InformacaoPrioridade)
                 {
-                    var c = HexToColor("#2491EA");
-                    return new SolidColorBrush(new Color(c.A, c.R, c.G, c.B), 1);
+                    return new SolidColorBrush(HexToColor("#2491EA"), 1);
                 }
                 return Avalonia.Media.Brushes.Transparent;
             });
