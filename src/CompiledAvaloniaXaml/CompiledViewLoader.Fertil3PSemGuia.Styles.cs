@@ -60,9 +60,9 @@ namespace CompiledAvaloniaXaml
             global::Avalonia.Markup.Xaml.Templates.ControlTemplate template = new global::Avalonia.Markup.Xaml.Templates.ControlTemplate();
             ctx.PushParent(template);
             // The template body is not built here: a factory is stored that runs
-            // Fertil3PSemGuiaBuilder.BuildView each time the template is applied, so every Fertil3PSemGuia
-            // instance gets its own control tree from the same template.
-            template.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)(&Fertil3PSemGuiaBuilder.BuildView), (global::System.IServiceProvider)ctx);
+            // Fertil3PSemGuiaBuilder.BuildView each time the template is applied, so every
+            // Fertil3PSemGuia instance gets its own control tree from the same template.
+            template.Content = global::Avalonia.Markup.Xaml.XamlIl.Runtime.XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<global::Avalonia.Controls.Control>((nint)(delegate*<global::System.IServiceProvider, object>)(&Fertil3PSemGuiaBuilder.BuildView), ctx);
             // Pops the template, then the setter, then the style, then the Styles root, in reverse
             // order of pushing, leaving the parent stack empty when the method returns.
             ctx.PopParent();
@@ -72,11 +72,10 @@ namespace CompiledAvaloniaXaml
             ctx.PopParent();
             styles.Add(templateStyle);
             ctx.PopParent();
-            global::Avalonia.StyledElement styledRoot;
-            // Styles is not normally a StyledElement, so this cast usually yields null and the
-            // name scope is not attached; Complete is still called so the scope is sealed against
-            // later registrations.
-            if ((object)(styledRoot = (object)styles as global::Avalonia.StyledElement) != null) global::Avalonia.Controls.NameScope.SetNameScope(styledRoot, ctx.AvaloniaNameScope);
+            // Styles is not normally a StyledElement, so this test usually fails and the name scope
+            // is not attached; Complete is still called so the scope is sealed against later
+            // registrations.
+            if ((object)styles is global::Avalonia.StyledElement styledRoot) global::Avalonia.Controls.NameScope.SetNameScope(styledRoot, ctx.AvaloniaNameScope);
             ctx.AvaloniaNameScope.Complete();
         }
 
